@@ -1,0 +1,416 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using MetroFramework;
+using MetroFramework.Components;
+using MetroFramework.Forms;
+using FFMpegSharp.FFMPEG;
+using FFMpegSharp.FFMPEG.Enums;
+using App.Dialogs;
+
+namespace VideoConverter
+{
+
+    internal partial class ConverterForm : MetroForm
+    {
+        public static readonly Object ExtensionsPrimary;
+        public static readonly Object AudioFilter;
+        public static readonly Object DirectoryFilter;
+        private Object outputDirectory;
+        private Object PendingFlag;
+        private Object ReadyFlag;
+        private List<FFMpeg> encoders;
+        private Boolean CancelRequested;
+        private Boolean copyAudioStream;
+        private Speed conversionSpeed;
+        private AudioQuality audioQuality;
+        private VideoSize videoSize;
+        private MetroColorStyle colorStyle;
+        private Object disposableResource;
+        private Object statusLabel;
+        private Object FileDialog;
+        private Object styleManager;
+        private Object sizeLabel;
+        private Object FileListView;
+        private Object progressBar;
+        private Object openButton;
+        private Object convertButton;
+        private Object cancelButton;
+        private Object removeButton;
+        private Object clearButton;
+        private Object browseButton;
+        private Object startTimeBox;
+        private Object endTimeBox;
+        private Object outputNameBox;
+        private Object presetBox;
+        private Object audioBox;
+        private Object durationLabel;
+        private Object outputPathBox;
+        private Object StartButton;
+        private Object footerLabel;
+        private Object frameRateBox;
+        private Object bitrateBox;
+        private Object bitrateLabel;
+        private Object durationLabel2;
+        private Object menuStrip;
+        private Object sizeLabel2;
+        private Object mainPanel;
+        private Object fpsLabel;
+        private Object infoLabel;
+        private Object helpLink;
+        private Object codecLabel;
+        private Object tabControl;
+        private Object cancelButton2;
+        private Object styleExtender;
+
+        /// <summary>
+        /// ExactSpelling stops the runtime from probing for A/W suffixed names, so SetWindowTheme
+        /// is bound by that exact name with Unicode strings.
+        /// </summary>
+        [DllImport("uxtheme.dll", EntryPoint = "SetWindowTheme", ExactSpelling = true, CharSet = CharSet.Unicode)]
+        private static extern Int32 SetWindowTheme(IntPtr hWnd, String subAppName, String subIdList);
+
+        private void OnPropertiesClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+
+            // An empty list returns silently. More than one item shows a warning, so the action
+            // runs only when the list holds exactly one file.
+            if (list.Items.Count <= 0)
+                return;
+
+            if (list.Items.Count > 1)
+            {
+                MessageBox.Show("Please select only 1 file to remove metadata...", "Easy Convert v1.0", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            ConvertItem(list.Items[0]);
+        }
+
+        private void OnDeleteClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+
+            if (list.Items.Count <= 0)
+                return;
+
+            if (list.Items.Count > 1)
+            {
+                MessageBox.Show("Please select only 1 file to change file's date attribute...", "Easy Convert v1.0", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            ConvertItemToFolder(list.Items[0]);
+        }
+
+        private void OnSelectionCopy(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            // The items are copied into an array so the callee works on a snapshot. Items removed
+            // from the list during processing then do not disturb the iteration. An empty list
+            // passes an empty array.
+            ListViewItem[] items = new ListViewItem[list.Items.Count];
+            list.Items.CopyTo(items, 0);
+            PrepareEncoders(items);
+        }
+
+        private void OnBrowseOutputClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+
+            if (list.Items.Count <= 0)
+                return;
+
+            if (list.Items.Count > 1)
+            {
+                MessageBox.Show("You can only choose one file to change the thumbnail.\r\nPlease remove if you are using more than 1 file or use add if you want to convert more than 1 video...", "Easy Convert v1.0", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            OpenFileDialog dialog = (OpenFileDialog)FileDialog;
+            dialog.Title = "Please click on me to choose an image";
+            dialog.Filter = "..." + AudioFilter;
+            dialog.Multiselect = false;
+            // Clearing FileName stops the previous choice from being pre-filled when the dialog is
+            // reused.
+            dialog.FileName = null;
+
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+
+            // The audio track is attached only when a file was actually chosen.
+            if (dialog.FileName == null)
+                return;
+
+            AddAudioTrack(list.Items[0], dialog.FileName);
+        }
+
+        private void OnSaveListClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            ListViewItem[] items = new ListViewItem[list.Items.Count];
+            list.Items.CopyTo(items, 0);
+            QueueConversions(items);
+        }
+
+        private void ApplySettings(Object e, EventArgs o)
+        {
+            // The settings dialog gets the current theme colour and the form's style manager, so
+            // it opens in the same theme as the main window.
+            FolderSelectionForm settingsForm = new FolderSelectionForm(GetThemeColor(colorStyle), base.StyleManager);
+            settingsForm.pathTextBox.Text = outputDirectory.ToString();
+
+            // The dialog shows the audio quality as a bitrate string, and an unlisted value is
+            // shown as "128". The strings here must match the ones parsed back after the dialog
+            // closes.
+            AudioQuality quality = audioQuality;
+            switch (quality)
+            {
+                case AudioQuality.Low:
+                    settingsForm.topLeftComboBox.Text = "64";
+                    break;
+
+                case AudioQuality.Normal:
+                    settingsForm.topLeftComboBox.Text = "128";
+                    break;
+
+                case AudioQuality.Hd:
+                    settingsForm.topLeftComboBox.Text = "192";
+                    break;
+
+                case AudioQuality.Ultra:
+                    settingsForm.topLeftComboBox.Text = "384";
+                    break;
+
+                default:
+                    settingsForm.topLeftComboBox.Text = "128";
+                    break;
+            }
+
+            // The strings written here must match, character for character, the ones compared when
+            // the dialog result is read back.
+            VideoSize size = videoSize;
+            switch (size)
+            {
+                case VideoSize.Ld:
+                    settingsForm.topRightComboBox.Text = "64";
+                    break;
+
+                case VideoSize.Ed:
+                    settingsForm.topRightComboBox.Text = "Size [480]";
+                    break;
+
+                case VideoSize.Hd:
+                    settingsForm.topRightComboBox.Text = "192";
+                    break;
+
+                case VideoSize.FullHd:
+                    settingsForm.topRightComboBox.Text = "Size [1080]";
+                    break;
+
+                default:
+                    settingsForm.topRightComboBox.Text = "Size [960x540]";
+                    break;
+            }
+
+            // The speed is shown by position rather than by text, so the combo box order must
+            // match the Speed enum values.
+            settingsForm.bottomLeftComboBox.SelectedIndex = (Int32)conversionSpeed;
+            settingsForm.bottomRightComboBox.Text = colorStyle.ToString();
+            settingsForm.optionCheckBox.Checked = copyAudioStream;
+            settingsForm.StyleManager = base.StyleManager;
+
+            if (settingsForm.ShowDialog(this) != DialogResult.OK)
+                return;
+
+            // Only an OK result reaches this point. On cancel, every setting keeps its earlier
+            // value and nothing is saved.
+            String path = settingsForm.pathTextBox.Text;
+            // The stored folder always ends in a backslash, so later code can append a file name
+            // straight onto it. For example, "C:\out" becomes "C:\out\".
+            if (!path.EndsWith("\\"))
+                outputDirectory = new DirectoryInfo(path + "\\");
+            else
+                outputDirectory = new DirectoryInfo(path);
+
+            // This cast relies on the combo box items being in the same order as the Speed enum
+            // values. If the list is reordered, the wrong speed is stored.
+            conversionSpeed = (Speed)settingsForm.bottomLeftComboBox.SelectedIndex;
+            // Enum.Parse is case-sensitive and throws if the combo text is not exactly a
+            // MetroColorStyle name. The other settings below are then not read back.
+            colorStyle = (MetroColorStyle)Enum.Parse(typeof(MetroColorStyle), settingsForm.bottomRightComboBox.Text);
+            ((MetroStyleExtender)styleExtender).Style = colorStyle;
+            ((MetroStyleManager)styleManager).Style = colorStyle;
+            // The style is pushed to the extender, the manager, the form and the base manager
+            // before ApplyThemeColors runs, so that it picks up the new colour.
+            base.Style = colorStyle;
+            base.StyleManager.Style = colorStyle;
+            ApplyThemeColors();
+            copyAudioStream = settingsForm.optionCheckBox.Checked;
+
+            // Text that matches none of these values leaves the previous audio quality unchanged.
+            String audioText = settingsForm.topLeftComboBox.Text;
+            if (audioText == "384")
+                audioQuality = AudioQuality.Ultra;
+            else if (audioText == "192")
+                audioQuality = AudioQuality.Hd;
+            else if (audioText == "128")
+                audioQuality = AudioQuality.Normal;
+            else if (audioText == "64")
+                audioQuality = AudioQuality.Low;
+
+            // Text that matches none of these values leaves the previous video size unchanged.
+            // "Size [960x540]" maps back to Original, which is also the fallback shown when the
+            // dialog opens.
+            String sizeText = settingsForm.topRightComboBox.Text;
+            if (sizeText == "192")
+                videoSize = VideoSize.Hd;
+            else if (sizeText == "Size [1080]")
+                videoSize = VideoSize.FullHd;
+            else if (sizeText == "Size [480]")
+                videoSize = VideoSize.Ed;
+            else if (sizeText == "64")
+                videoSize = VideoSize.Ld;
+            else if (sizeText == "Size [960x540]")
+                videoSize = VideoSize.Original;
+
+            // Settings are saved only after all fields are updated, so the saved copy matches what
+            // is in memory.
+            SaveSettings();
+            MessageBox.Show("", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+        }
+
+        private void OnMoveDownClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            ListViewItem[] items = new ListViewItem[list.Items.Count];
+            list.Items.CopyTo(items, 0);
+            ConfirmAndRemoveItems(items);
+        }
+
+        private void OnExportClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            // This acts on checked items rather than selected ones. With nothing checked, an empty
+            // array is passed.
+            ListViewItem[] items = new ListViewItem[list.CheckedItems.Count];
+            list.CheckedItems.CopyTo(items, 0);
+            ConfirmAndRemoveItems(items);
+        }
+
+        private void OnCutClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            ListViewItem[] items = new ListViewItem[list.Items.Count];
+            list.Items.CopyTo(items, 0);
+            CancelConversions(items);
+        }
+
+        private void OnSetOutputPathClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            ListViewItem[] items = new ListViewItem[list.Items.Count];
+            list.Items.CopyTo(items, 0);
+
+            // A blank or whitespace-only folder name does nothing. The trimmed text is what is
+            // passed on, so surrounding spaces never reach the path.
+            if (String.IsNullOrEmpty(((Control)outputPathBox).Text.Trim()))
+                return;
+
+            QueueConversions(items, ((Control)outputPathBox).Text.Trim());
+        }
+
+        private void OnRemoveClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+
+            // Nothing selected returns silently, and only a single selection goes on to be
+            // processed.
+            if (list.SelectedItems.Count <= 0)
+                return;
+
+            if (list.SelectedItems.Count > 1)
+            {
+                MessageBox.Show("Please select only 1 file to remove metadata...", "Easy Convert v1.0", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            ConvertItem(list.SelectedItems[0]);
+        }
+
+        private void OnTrimClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+
+            if (list.SelectedItems.Count <= 0)
+                return;
+
+            if (list.SelectedItems.Count > 1)
+            {
+                MessageBox.Show("Please select only 1 file to change file's date attribute...", "Easy Convert v1.0", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            ConvertItemToFolder(list.SelectedItems[0]);
+        }
+
+        private void OnClearClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            // This snapshot is of the current selection only. With nothing selected, the array is
+            // empty.
+            ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];
+            list.SelectedItems.CopyTo(items, 0);
+            PrepareEncoders(items);
+        }
+
+        private void OnConvertClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+
+            if (list.SelectedItems.Count <= 0)
+                return;
+
+            if (list.SelectedItems.Count > 1)
+            {
+                MessageBox.Show("You can only choose one file to change the thumbnail.\r\nPlease remove if you are using more than 1 file or use add if you want to convert more than 1 video...", "Easy Convert v1.0", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
+            // The shared dialog is reconfigured on every use, because other handlers may have left
+            // a different title, filter or multiselect setting on it.
+            OpenFileDialog dialog = (OpenFileDialog)FileDialog;
+            dialog.Title = "Please click on me to choose an image";
+            dialog.Filter = "..." + AudioFilter;
+            dialog.Multiselect = false;
+            dialog.FileName = null;
+
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+
+            if (dialog.FileName == null)
+                return;
+
+            AddAudioTrack(list.SelectedItems[0], dialog.FileName);
+        }
+
+        private void OnSelectAllClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];
+            list.SelectedItems.CopyTo(items, 0);
+            QueueConversions(items);
+        }
+
+        private void OnRefreshClick(Object e, EventArgs o)
+        {
+            ListView list = (ListView)FileListView;
+            ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];
+            list.SelectedItems.CopyTo(items, 0);
+            ConfirmAndRemoveItems(items);
+        }
+    }
+}
