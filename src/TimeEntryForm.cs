@@ -26,11 +26,27 @@ internal class TimeEntryForm : MetroForm
 
 	private object cancelButton;
 
-	protected internal object endTimeBox;
+	protected internal MaskedTextBox endTimeBox;
 
-	protected internal object startTimeBox;
+	protected internal MaskedTextBox startTimeBox;
 
 	private object styleManager;
+
+	/// <summary>
+	/// The end box shows the duration; for a split (split true) only the start box, the part
+	/// length, is read, so the end box is disabled.
+	/// </summary>
+	public TimeEntryForm(TimeSpan duration, Color color, bool split)
+	{
+		InitializeComponent();
+		SetBackColor(okButton, color);
+		SetBackColor(cancelButton, color);
+		SetText(endTimeBox, duration.ToString(@"hh\:mm\:ss"));
+		if (split)
+		{
+			SetEnabled(endTimeBox, false);
+		}
+	}
 
 	/// <summary>
 	/// Each box is tidied the same way before parsing, so both values reach TimeSpan.Parse in one
@@ -196,7 +212,7 @@ internal class TimeEntryForm : MetroForm
 	/// </summary>
 	internal static void Bootstrap()
 	{
-		Bootstrapper.agt();
+		AppHost.Bootstrapper.Initialize();
 	}
 
 	internal static void SetBackColor(object control, Color color)
@@ -206,7 +222,7 @@ internal class TimeEntryForm : MetroForm
 
 	internal static object GetResourceString(int id)
 	{
-		return ResourceLookup.aeg(id);
+		return Localization.ResourceLookup.GetString(id);
 	}
 
 	internal static void SetText(object control, object text)
@@ -281,7 +297,7 @@ internal class TimeEntryForm : MetroForm
 
 	internal static RuntimeTypeHandle GetTypeHandle(int token)
 	{
-		return TypeHandleResolver.agw(token);
+		return k.TypeHandleResolver.Resolve(token);
 	}
 
 	internal static Type ToType(RuntimeTypeHandle handle)

@@ -199,17 +199,17 @@ namespace VideoConverter
                     foreach (MetroProgressBar progressBar in FileListView.Controls)
                     {
                         ItemProgress item = new ItemProgress();
-                        item.Entry = entry;
+                        item.Context = entry;
                         item.progress = progressBar;
 
                         if (item.progress.GetType() != typeof(MetroProgressBar))
                             continue;
                         if (item.progress.Tag == null)
                             continue;
-                        if (item.progress.Tag.ToString() != item.Entry.video.FullName)
+                        if (item.progress.Tag.ToString() != item.Context.video.FullName)
                             continue;
 
-                        Invoke(new MethodInvoker(item.UpdateItem));
+                        Invoke(new MethodInvoker(item.UpdateMatchingItemStatus));
                     }
                 }
             }

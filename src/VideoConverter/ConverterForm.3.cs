@@ -1,9 +1,7 @@
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
-using MetroFramework.Drawing;
 using MetroFramework.Forms;
-using MetroFramework.Interfaces;
 using Microsoft.VisualBasic;
 using System;
 using System.IO;
@@ -43,7 +41,7 @@ namespace VideoConverter {
                 }
 
                 // Audio sources cannot be converted into a video format.
-                if (((string)AudioFilter).Contains(fileInfo.Extension.ToUpper() + DecryptString(996)) && ((string)ExtensionsPrimary).Contains(o + DecryptString(996)))
+                if (((string)AudioFilter).Contains(fileInfo.Extension.ToUpper() + LookupResource(996)) && ((string)ExtensionsPrimary).Contains(o + LookupResource(996)))
                 {
                     continue;
                 }
@@ -78,11 +76,11 @@ namespace VideoConverter {
                 // Replace swaps every occurrence of the extension text in the name, not only the
                 // trailing one. A name that contains its own extension earlier in the string is
                 // changed in both places.
-                job.output = new FileInfo(outputDirectory + job.input.Name.Replace(job.input.Extension, DecryptString(1002) + o));
+                job.output = new FileInfo(outputDirectory + job.input.Name.Replace(job.input.Extension, LookupResource(1002) + o));
 
-                if (!Directory.Exists((string)outputDirectory))
+                if (!Directory.Exists(outputDirectory.ToString()))
                 {
-                    Directory.CreateDirectory((string)outputDirectory);
+                    Directory.CreateDirectory(outputDirectory.ToString());
                 }
 
                 // The counter probes name + separator + 1, then 2, and so on, until a free path is
@@ -91,59 +89,59 @@ namespace VideoConverter {
                 if (job.output.Exists)
                 {
                     int index = 0;
-                    string basePath = job.output.Directory.ToString() + DecryptString(528) + job.output.Name.Replace(job.output.Extension, "");
+                    string basePath = job.output.Directory.ToString() + LookupResource(528) + job.output.Name.Replace(job.output.Extension, "");
                     while (job.output.Exists)
                     {
                         index++;
-                        job.output = new FileInfo(basePath + DecryptString(1008) + index.ToString() + job.output.Extension);
+                        job.output = new FileInfo(basePath + LookupResource(1008) + index.ToString() + job.output.Extension);
                     }
                 }
 
                 // The Tag must be set before the encoder is added to the list. Otherwise the
                 // duplicate check above would not match this item on a later call.
                 job.encoder.Tag = listViewItem.Tag;
-                listViewItem.SubItems[1].Text = DecryptString(1028);
+                listViewItem.SubItems[1].Text = (string)LookupResource(1028);
                 encoders.Add(job.encoder);
 
                 // If o matches none of the branches, thread stays null and Start throws. By then
                 // the encoder has already been added to the list and the item is marked as queued.
                 Thread thread = null;
 
-                if (o == DecryptString(1052))
+                if (o == (string)LookupResource(1052))
                 {
                     thread = new Thread(new ThreadStart(job.ConvertToMp4));
                 }
-                else if (o == DecryptString(1062))
+                else if (o == (string)LookupResource(1062))
                 {
                     thread = new Thread(new ThreadStart(job.ExtractAudio));
                 }
-                else if (o == DecryptString(1072))
+                else if (o == (string)LookupResource(1072))
                 {
                     thread = new Thread(new ThreadStart(job.ConvertToOgv));
                 }
-                else if (o == DecryptString(1082))
+                else if (o == (string)LookupResource(1082))
                 {
                     thread = new Thread(new ThreadStart(job.ConvertToTs));
                 }
-                else if (o == DecryptString(1090))
+                else if (o == (string)LookupResource(1090))
                 {
                     thread = new Thread(new ThreadStart(job.ConvertToWebM));
                 }
-                else if (o == DecryptString(1102))
+                else if (o == (string)LookupResource(1102))
                 {
                     thread = new Thread(new ThreadStart(job.ConvertToGif));
                 }
-                else if (((string)ExtensionsPrimary).Contains(o + DecryptString(996)))
+                else if (((string)ExtensionsPrimary).Contains(o + LookupResource(996)))
                 {
                     FormatJob formatJob = new FormatJob();
                     formatJob.Context = job;
-                    if (o == DecryptString(1112))
+                    if (o == (string)LookupResource(1112))
                     {
                         // These two names are mapped to fixed enum values. The remaining names
                         // must match a VideoType member, ignoring case, or Enum.Parse throws.
                         formatJob._format = (FFMpegSharp.Enums.VideoType)18;
                     }
-                    else if (o == DecryptString(1122))
+                    else if (o == (string)LookupResource(1122))
                     {
                         formatJob._format = (FFMpegSharp.Enums.VideoType)17;
                     }
@@ -153,7 +151,7 @@ namespace VideoConverter {
                     }
                     thread = new Thread(new ThreadStart(formatJob.ConvertVideo));
                 }
-                else if (((string)AudioFilter).Contains(o + DecryptString(996)))
+                else if (((string)AudioFilter).Contains(o + LookupResource(996)))
                 {
                     AudioConverter audioConverter = new AudioConverter();
                     audioConverter.Context = job;
@@ -180,7 +178,7 @@ namespace VideoConverter {
 
             // The last argument is false here and true in the folder split. It appears to select
             // which fields the dialog expects.
-            f.TimeEntryForm timeEntry = new f.TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), false);
+            TimeEntryForm timeEntry = new TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), false);
             timeEntry.StyleManager = base.StyleManager;
             if (timeEntry.ShowDialog(this) != DialogResult.OK)
             {
@@ -217,26 +215,26 @@ namespace VideoConverter {
 
             // The suffix is appended to the full name, extension included, rather than replacing
             // the extension.
-            state.output = new FileInfo(outputDirectory + state.input.Name + DecryptString(1134));
+            state.output = new FileInfo(outputDirectory + state.input.Name + LookupResource(1134));
 
-            if (!Directory.Exists((string)outputDirectory))
+            if (!Directory.Exists(outputDirectory.ToString()))
             {
-                Directory.CreateDirectory((string)outputDirectory);
+                Directory.CreateDirectory(outputDirectory.ToString());
             }
 
             if (state.output.Exists)
             {
                 int index = 0;
-                string basePath = state.output.Directory.ToString() + DecryptString(528) + state.output.Name.Replace(state.output.Extension, "");
+                string basePath = state.output.Directory.ToString() + LookupResource(528) + state.output.Name.Replace(state.output.Extension, "");
                 while (state.output.Exists)
                 {
                     index++;
-                    state.output = new FileInfo(basePath + DecryptString(1008) + index.ToString() + state.output.Extension);
+                    state.output = new FileInfo(basePath + LookupResource(1008) + index.ToString() + state.output.Extension);
                 }
             }
 
             state.encoder.Tag = e.Tag;
-            e.SubItems[1].Text = DecryptString(1028);
+            e.SubItems[1].Text = (string)LookupResource(1028);
             encoders.Add(state.encoder);
 
             new Thread(new ThreadStart(state.CutVideo)).Start();
@@ -255,7 +253,7 @@ namespace VideoConverter {
 
             state.input = new FFMpegSharp.VideoInfo(fileInfo);
 
-            f.TimeEntryForm timeEntry = new f.TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), true);
+            TimeEntryForm timeEntry = new TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), true);
             timeEntry.StyleManager = base.StyleManager;
             if (timeEntry.ShowDialog(this) != DialogResult.OK)
             {
@@ -289,9 +287,9 @@ namespace VideoConverter {
 
             state.output = new DirectoryInfo(outputDirectory + state.input.Name.Replace(state.input.Extension, ""));
 
-            if (!Directory.Exists((string)outputDirectory))
+            if (!Directory.Exists(outputDirectory.ToString()))
             {
-                Directory.CreateDirectory((string)outputDirectory);
+                Directory.CreateDirectory(outputDirectory.ToString());
             }
 
             // When the folder already exists, the counter appends the separator and 1, 2 and so on
@@ -303,12 +301,12 @@ namespace VideoConverter {
                 while (state.output.Exists)
                 {
                     index++;
-                    state.output = new DirectoryInfo(outputDirectory + state.input.Name.Replace(state.input.Extension, "") + DecryptString(1008) + index.ToString());
+                    state.output = new DirectoryInfo(outputDirectory + state.input.Name.Replace(state.input.Extension, "") + LookupResource(1008) + index.ToString());
                 }
             }
 
             state.encoder.Tag = e.Tag;
-            e.SubItems[1].Text = DecryptString(1028);
+            e.SubItems[1].Text = (string)LookupResource(1028);
             encoders.Add(state.encoder);
 
             new Thread(new ThreadStart(state.SplitVideo)).Start();

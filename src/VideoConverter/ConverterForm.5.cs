@@ -19,8 +19,9 @@ namespace VideoConverter
 		{
 			foreach (ListViewItem item in items)
 			{
-				// Only rows whose status sub-item is empty are candidates for cancelling.
-				if (item.SubItems[1].Text == "")
+				// Only rows that the queue methods marked as running (" ") are candidates for
+				// cancelling.
+				if (item.SubItems[1].Text == " ")
 				{
 					// Encoders to stop are collected first and stopped after the scan, so the
 					// encoders collection is not touched while it is being enumerated.
@@ -68,11 +69,11 @@ namespace VideoConverter
 					// Folders are searched recursively; only files whose lower-cased extension is
 					// in DirectoryFilter are kept.
 					IEnumerable<FileInfo> enumerable = from f in new DirectoryInfo(fileInfo.FullName).GetFiles("*.*", SearchOption.AllDirectories)
-					where ((IEnumerable<string>)ConverterForm.DirectoryFilter).Contains(f.Extension.ToLower())
+					where ConverterForm.DirectoryFilter.Contains(f.Extension.ToLower())
 					select f;
 					foreach (FileInfo fileInfo2 in enumerable)
 					{
-						if (!((IEnumerable<string>)ConverterForm.DirectoryFilter).Contains(fileInfo2.Extension.ToLower()))
+						if (!ConverterForm.DirectoryFilter.Contains(fileInfo2.Extension.ToLower()))
 						{
 							continue;
 						}
@@ -86,11 +87,11 @@ namespace VideoConverter
 						listViewItem2.ImageKey = fileInfo2.Extension.Remove(0, 1).ToLower() + "";
 						// ExtensionsPrimary is checked before AudioFilter, so an extension in both
 						// lists takes the first branch.
-						if (((IEnumerable<string>)ConverterForm.ExtensionsPrimary).Contains(fileInfo2.Extension.ToLower()))
+						if (ConverterForm.ExtensionsPrimary.Contains(fileInfo2.Extension.ToLower()))
 						{
 							listViewItem2.Group = ((ListView)this.FileListView).Groups[""];
 						}
-						else if (((IEnumerable<string>)ConverterForm.AudioFilter).Contains(fileInfo2.Extension.ToLower()))
+						else if (ConverterForm.AudioFilter.Contains(fileInfo2.Extension.ToLower()))
 						{
 							listViewItem2.Group = ((ListView)this.FileListView).Groups[""];
 						}
@@ -106,17 +107,17 @@ namespace VideoConverter
 						}
 					}
 				}
-				else if (((IEnumerable<string>)ConverterForm.DirectoryFilter).Contains(fileInfo.Extension.ToLower()))
+				else if (ConverterForm.DirectoryFilter.Contains(fileInfo.Extension.ToLower()))
 				{
 					flag = true;
 					ListViewItem listViewItem = new ListViewItem();
 					listViewItem.Text = fileInfo.Name.Replace(fileInfo.Extension, "");
 					listViewItem.ImageKey = fileInfo.Extension.Remove(0, 1).ToLower() + "";
-					if (((IEnumerable<string>)ConverterForm.ExtensionsPrimary).Contains(fileInfo.Extension.ToLower()))
+					if (ConverterForm.ExtensionsPrimary.Contains(fileInfo.Extension.ToLower()))
 					{
 						listViewItem.Group = ((ListView)this.FileListView).Groups[""];
 					}
-					else if (((IEnumerable<string>)ConverterForm.AudioFilter).Contains(fileInfo.Extension.ToLower()))
+					else if (ConverterForm.AudioFilter.Contains(fileInfo.Extension.ToLower()))
 					{
 						listViewItem.Group = ((ListView)this.FileListView).Groups[""];
 					}

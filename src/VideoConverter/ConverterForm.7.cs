@@ -46,11 +46,11 @@ namespace VideoConverter
             InitializeAgent();
             // Each id goes straight to the resource lookup, and the text is stored as object;
             // callers cast it back to string.
-            ExtensionsPrimary = LookupResource(3330);
-            AudioFilter = LookupResource(3576);
+            ExtensionsPrimary = (string)LookupResource(3330);
+            AudioFilter = (string)LookupResource(3576);
             // Joins the two texts with nothing between them, so "A" and "B" give "AB"; any filter
             // separator must already be in the texts. A null text counts as empty in Concat.
-            DirectoryFilter = ConcatStrings(ExtensionsPrimary, AudioFilter);
+            DirectoryFilter = (string)ConcatStrings(ExtensionsPrimary, AudioFilter);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeAgent()

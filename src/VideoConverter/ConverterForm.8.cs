@@ -825,7 +825,7 @@ namespace VideoConverter
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void EnsureInitialized()
             {
-                AppHost.Bootstrapper.agt();
+                AppHost.Bootstrapper.Initialize();
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -896,7 +896,7 @@ namespace VideoConverter
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static object GetLocalizedText(int id)
             {
-                return Localization.ResourceLookup.aeg(id);
+                return Localization.ResourceLookup.GetString(id);
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -963,7 +963,7 @@ namespace VideoConverter
             [MethodImpl(MethodImplOptions.NoInlining)]
             internal static void EnsureInitialized()
             {
-                AppHost.Bootstrapper.agt();
+                AppHost.Bootstrapper.Initialize();
             }
         }
     }

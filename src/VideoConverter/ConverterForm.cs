@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Components;
+using MetroFramework.Controls;
 using MetroFramework.Forms;
 using FFMpegSharp.FFMPEG;
 using FFMpegSharp.FFMPEG.Enums;
@@ -15,12 +16,12 @@ namespace VideoConverter
 
     internal partial class ConverterForm : MetroForm
     {
-        public static readonly Object ExtensionsPrimary;
-        public static readonly Object AudioFilter;
-        public static readonly Object DirectoryFilter;
+        public static readonly String ExtensionsPrimary;
+        public static readonly String AudioFilter;
+        public static readonly String DirectoryFilter;
         private Object outputDirectory;
-        private Object PendingFlag;
-        private Object ReadyFlag;
+        private ToolStripMenuItem PendingFlag;
+        private ToolStripMenuItem ReadyFlag;
         private List<FFMpeg> encoders;
         private Boolean CancelRequested;
         private Boolean copyAudioStream;
@@ -28,42 +29,42 @@ namespace VideoConverter
         private AudioQuality audioQuality;
         private VideoSize videoSize;
         private MetroColorStyle colorStyle;
-        private Object disposableResource;
-        private Object statusLabel;
-        private Object FileDialog;
-        private Object styleManager;
+        private System.ComponentModel.IContainer disposableResource;
+        private MetroLabel statusLabel;
+        private OpenFileDialog FileDialog;
+        private MetroStyleManager styleManager;
         private Object sizeLabel;
-        private Object FileListView;
+        private ResultListView FileListView;
         private Object progressBar;
-        private Object openButton;
-        private Object convertButton;
-        private Object cancelButton;
-        private Object removeButton;
-        private Object clearButton;
-        private Object browseButton;
-        private Object startTimeBox;
+        private ToolStripMenuItem openButton;
+        private ToolStripMenuItem convertButton;
+        private ToolStripSeparator cancelButton;
+        private ToolStripMenuItem removeButton;
+        private ColumnHeader clearButton;
+        private ColumnHeader browseButton;
+        private ToolStripMenuItem startTimeBox;
         private Object endTimeBox;
         private Object outputNameBox;
-        private Object presetBox;
+        private MetroPanel presetBox;
         private Object audioBox;
         private Object durationLabel;
-        private Object outputPathBox;
-        private Object StartButton;
+        private MetroComboBox outputPathBox;
+        private Button StartButton;
         private Object footerLabel;
-        private Object frameRateBox;
-        private Object bitrateBox;
+        private ToolStripMenuItem frameRateBox;
+        private ToolStripMenuItem bitrateBox;
         private Object bitrateLabel;
         private Object durationLabel2;
-        private Object menuStrip;
+        private ToolStripMenuItem menuStrip;
         private Object sizeLabel2;
-        private Object mainPanel;
+        private ToolStripMenuItem mainPanel;
         private Object fpsLabel;
-        private Object infoLabel;
+        private ToolStripMenuItem infoLabel;
         private Object helpLink;
         private Object codecLabel;
-        private Object tabControl;
+        private ToolStripMenuItem tabControl;
         private Object cancelButton2;
-        private Object styleExtender;
+        private MetroStyleExtender styleExtender;
 
         /// <summary>
         /// ExactSpelling stops the runtime from probing for A/W suffixed names, so SetWindowTheme
@@ -71,6 +72,56 @@ namespace VideoConverter
         /// </summary>
         [DllImport("uxtheme.dll", EntryPoint = "SetWindowTheme", ExactSpelling = true, CharSet = CharSet.Unicode)]
         private static extern Int32 SetWindowTheme(IntPtr hWnd, String subAppName, String subIdList);
+
+        public ConverterForm()
+        {
+            InitializeComponent();
+            encoders = new List<FFMpeg>();
+            outputDirectory = new DirectoryInfo(GetSpecialFolderPath(Environment.SpecialFolder.MyVideos) + "\\");
+
+            // uxtheme.dll exists on Windows NT 6 and later only.
+            if (((OperatingSystem)GetOsVersion()).Platform == PlatformID.Win32NT && IsVersionAtLeast(GetVersionOf(GetOsVersion()), new Version(6, 0)))
+                SetWindowTheme(GetControlHandle(FileListView), "explorer", null);
+
+            // The "convert to" menu gets one submenu for video formats and one for audio formats;
+            // the video formats are also offered in the box beside the Start button.
+            PendingFlag = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(removeButton), LookupResource(1620));
+            ReadyFlag = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(removeButton), LookupResource(1646));
+            foreach (ToolStripMenuItem flag in new ToolStripMenuItem[] { PendingFlag, ReadyFlag })
+            {
+                foreach (String part in (String[])SplitText(flag == PendingFlag ? ExtensionsPrimary : AudioFilter, ((String)LookupResource(996)).ToCharArray()))
+                {
+                    if (part.Length == 0)
+                        continue;
+
+                    Object name = ToUpperText(RemoveChars(part, 0, 2));
+                    AddMenuItemWithImage(GetDropDownItems(flag), name, ((ImageList)sizeLabel).Images[(String)ToLowerText(name)], new EventHandler(OnRemoveMenuClick));
+                    if (flag == PendingFlag)
+                        AddComboItem(GetComboItems(outputPathBox), name);
+                }
+            }
+
+            LoadSettings();
+        }
+
+        /// <summary>
+        /// The program's resource text of that name.
+        /// </summary>
+        internal String ett(String name)
+        {
+            return Easy_Convert.Properties.Resources.ResourceManager.GetString(name);
+        }
+
+        /// <summary>
+        /// Each new ItemProgress and BoolConstants is handed here; nothing needs it.
+        /// </summary>
+        internal static void oj(Object instance)
+        {
+        }
+
+        internal static void pf(Object instance)
+        {
+        }
 
         private void OnPropertiesClick(Object e, EventArgs o)
         {
@@ -132,7 +183,7 @@ namespace VideoConverter
 
             OpenFileDialog dialog = (OpenFileDialog)FileDialog;
             dialog.Title = "Please click on me to choose an image";
-            dialog.Filter = "..." + AudioFilter;
+            dialog.Filter = "Audio files|" + AudioFilter;
             dialog.Multiselect = false;
             // Clearing FileName stops the previous choice from being pre-filled when the dialog is
             // reused.
@@ -384,7 +435,7 @@ namespace VideoConverter
             // a different title, filter or multiselect setting on it.
             OpenFileDialog dialog = (OpenFileDialog)FileDialog;
             dialog.Title = "Please click on me to choose an image";
-            dialog.Filter = "..." + AudioFilter;
+            dialog.Filter = "Audio files|" + AudioFilter;
             dialog.Multiselect = false;
             dialog.FileName = null;
 

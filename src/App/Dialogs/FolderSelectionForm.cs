@@ -37,17 +37,28 @@ namespace App.Dialogs
 
         object folderBrowserDialog;
 
-        protected internal object bottomRightComboBox;
+        protected internal MetroComboBox bottomRightComboBox;
 
-        protected internal object topRightComboBox;
+        protected internal MetroComboBox topRightComboBox;
 
-        protected internal object topLeftComboBox;
+        protected internal MetroComboBox topLeftComboBox;
 
-        protected internal object bottomLeftComboBox;
+        protected internal MetroComboBox bottomLeftComboBox;
 
-        protected internal object pathTextBox;
+        protected internal MetroTextBox pathTextBox;
 
-        protected internal object optionCheckBox;
+        protected internal MetroCheckBox optionCheckBox;
+
+        /// <summary>
+        /// The buttons take the caller's theme colour, and the dialog its style manager.
+        /// </summary>
+        public FolderSelectionForm(Color color, MetroFramework.Components.MetroStyleManager manager)
+        {
+            InitializeComponent();
+            SetBackColor(okButton, color);
+            SetBackColor(cancelButton, color);
+            StyleManager = manager;
+        }
 
         /// <summary>
         /// The path box is read-only, so this browse button is the only way to set the folder; a
@@ -285,11 +296,11 @@ namespace App.Dialogs
         }
 
         /// <summary>
-        /// Static hook run at startup; it only forwards to j.Bootstrapper.agt.
+        /// Static hook run at startup; it only forwards to AppHost.Bootstrapper.Initialize.
         /// </summary>
         internal static void RunStartup()
         {
-            j.Bootstrapper.agt();
+            AppHost.Bootstrapper.Initialize();
         }
 
         internal static void SetBackColor(object target, System.Drawing.Color value)
@@ -341,7 +352,7 @@ namespace App.Dialogs
         /// </summary>
         internal static System.RuntimeTypeHandle ResolveTypeHandle(int token)
         {
-            return k.TypeHandleResolver.agw(token);
+            return k.TypeHandleResolver.Resolve(token);
         }
 
         internal static System.Type ToRuntimeType(System.RuntimeTypeHandle handle)
@@ -393,7 +404,7 @@ namespace App.Dialogs
         /// </summary>
         internal static object GetResourceString(int id)
         {
-            return i.ResourceLookup.aeg(id);
+            return Localization.ResourceLookup.GetString(id);
         }
 
         internal static void SetControlName(object target, object value)
