@@ -98,6 +98,10 @@ namespace VideoConverter.Tests
             item.SubItems.Add("");
             item.Tag = file.FullName;
             List(form).Items.Add(item);
+            Get<Control>(form, "statusLabel").Visible = false;
+            Get<Control>(form, "cancelButton2").Visible = false;
+            Get<Control>(form, "presetBox").Visible = true;
+            List(form).Visible = true;
             return item;
         }
 
@@ -152,6 +156,46 @@ namespace VideoConverter.Tests
             };
             timer.Start();
             return answered;
+        }
+
+        /// <summary>
+        /// Answers the next file dialog with the path, as if typed into its file name box.
+        /// </summary>
+        internal static List<Form> ChooseFile(string path)
+        {
+            return Answer(f => f.GetType().FullName.Contains("DialogForm"), f =>
+            {
+                ComboBox name = All(f).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                name.Text = path;
+                All(f).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Answers the next TimeEntryForm with the times and OK. The boxes' mask is one of the
+        /// hidden texts, so it is cleared first.
+        /// </summary>
+        internal static List<Form> EnterTimes(string start, string end)
+        {
+            return Answer(f => f is TimeEntryForm, f =>
+            {
+                TimeEntryForm times = (TimeEntryForm)f;
+                times.startTimeBox.Mask = "";
+                times.startTimeBox.Text = start;
+                times.endTimeBox.Mask = "";
+                times.endTimeBox.Text = end;
+                Call(times, "OkButtonClick", times, EventArgs.Empty);
+            });
+        }
+
+        internal static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control grandchild in All(child))
+                    yield return grandchild;
+            }
         }
 
         internal static bool IsMessageBox(Form form)
