@@ -23,6 +23,8 @@ namespace VideoConverter.Tests
 
         internal static readonly List<Exception> Errors = new List<Exception>();
 
+        private static readonly List<System.Windows.Forms.Timer> Answerers = new List<System.Windows.Forms.Timer>();
+
         static Ui()
         {
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
@@ -34,6 +36,10 @@ namespace VideoConverter.Tests
         /// </summary>
         internal static ConverterForm Start()
         {
+            // An earlier test's answer that was never needed must not answer this test's dialogs.
+            Answerers.ForEach(timer => timer.Dispose());
+            Answerers.Clear();
+            Errors.Clear();
             ConverterForm form = new ConverterForm();
             try
             {
@@ -118,6 +124,7 @@ namespace VideoConverter.Tests
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
+                Assert.Empty(Errors);
                 Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out");
                 Pump(20);
             }
@@ -142,6 +149,7 @@ namespace VideoConverter.Tests
         {
             List<Form> answered = new List<Form>();
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+            Answerers.Add(timer);
             timer.Tick += (sender, e) =>
             {
                 foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
