@@ -18,5 +18,26 @@ namespace VideoConverter.Tests
             Assert.NotNull(form.StyleManager);
             form.Close();
         }
+
+        [Fact]
+        public void OpeningConvertToEnablesTheSubmenusByTheSelectedFiles()
+        {
+            ConverterForm form = Ui.Start();
+            ToolStripMenuItem video = Ui.Get<ToolStripMenuItem>(form, "PendingFlag");
+            ToolStripMenuItem audio = Ui.Get<ToolStripMenuItem>(form, "ReadyFlag");
+            video.Enabled = audio.Enabled = false;
+            // A file without an extension matches both hidden extension lists; the first list,
+            // video, wins.
+            ListViewItem row = new ListViewItem("clip") { Tag = Ui.Media("clip", "-f lavfi -i testsrc=duration=1 -f mp4") };
+            Ui.List(form).Items.Add(row);
+            Ui.List(form).Visible = true;
+            row.Selected = true;
+
+            Ui.Click(form, "OnSelectionChanged");
+
+            Assert.True(video.Enabled);
+            Assert.True(audio.Enabled);
+            form.Close();
+        }
     }
 }

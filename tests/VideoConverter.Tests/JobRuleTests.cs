@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FFMpegSharp;
+using FFMpegSharp.Enums;
+using FFMpegSharp.FFMPEG;
+using MetroFramework.Controls;
+using Xunit;
+
+namespace VideoConverter.Tests
+{
+    /// <summary>
+    /// The rules and error paths that the jobs rest on.
+    /// </summary>
+    public class JobRuleTests
+    {
+        private static string OutputFolder(ConverterForm form)
+        {
+            return Ui.Get<DirectoryInfo>(form, "outputDirectory").FullName;
+        }
+
+        [Fact]
+        public void TimesWithTheEndNotAfterTheStartAreRefused()
+        {
+            ConverterForm form = Ui.Start();
+            Ui.AddRow(form, Ui.Clip());
+            bool stayedOpen = false;
+            var warnings = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.OK);
+            Ui.Answer(f => f is TimeEntryForm, f =>
+            {
+                TimeEntryForm times = (TimeEntryForm)f;
+                times.startTimeBox.Mask = "";
+                times.startTimeBox.Text = "00:00:02";
+                times.endTimeBox.Mask = "";
+                times.endTimeBox.Text = "00:00:01";
+                Ui.Call(times, "OkButtonClick", times, EventArgs.Empty);
+                stayedOpen = times.Visible;
+                Ui.Call(times, "CancelButtonClick", times, EventArgs.Empty);
+            });
+
+            Ui.Click(form, "OnPropertiesClick");
+
+            Assert.Single(warnings);
+            Assert.True(stayedOpen);
+            Assert.Empty(Ui.Encoders(form));
+            form.Close();
+        }
+
+        [Fact]
+        public void JoinRefusesVideoAndAudioTogetherAndNeedsTwoInputs()
+        {
+            ConverterForm form = Ui.Start();
+            // A file without an extension matches both hidden extension lists, so it counts as
+            // video and audio at once.
+            ListViewItem both = new ListViewItem("clip") { Tag = Ui.Media("clip", "-f lavfi -i testsrc=duration=1 -f mp4") };
+            both.SubItems.Add("");
+            Ui.List(form).Items.Add(both);
+            var warnings = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.OK);
+
+            Ui.Click(form, "OnSaveListClick");
+            Assert.Single(warnings);
+            Assert.Empty(Ui.List(form).Controls);
+
+            Ui.List(form).Items.Clear();
+            Ui.AddRow(form, Ui.Clip());
+            Ui.Click(form, "OnSaveListClick");
+            Assert.Empty(Ui.Encoders(form));
+            form.Close();
+        }
+
+        [Fact]
+        public void ARunningRowIsNotQueuedTwiceAndAMissingFileNotAtAll()
+        {
+            ConverterForm form = Ui.Start();
+            Ui.AddRow(form, Ui.Clip());
+            string gone = Ui.Clip();
+            ListViewItem missing = Ui.AddRow(form, gone);
+            File.Delete(gone);
+
+            Ui.Click(form, "OnSelectionCopy");
+            Ui.Click(form, "OnSelectionCopy");
+
+            Assert.Single(Ui.Encoders(form));
+            Assert.Equal("", missing.SubItems[1].Text);
+            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
+            Assert.Single(Directory.GetFiles(OutputFolder(form)));
+            form.Close();
+        }
+
+        [Fact]
+        public void RemoveAnsweredNoKeepsTheRunningRow()
+        {
+            ConverterForm form = Ui.Start();
+            ListViewItem running = Ui.AddRow(form, Ui.Clip());
+            running.Checked = true;
+            Ui.Click(form, "OnSelectionCopy");
+            var questions = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.No);
+
+            Ui.Click(form, "OnExportClick");
+            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
+
+            Assert.Single(questions);
+            Assert.Equal("Completed", running.SubItems[1].Text);
+            Assert.Single(Directory.GetFiles(OutputFolder(form)));
+            form.Close();
+        }
+
+        [Fact]
+        public void AFailedRunShowsTheFailedTextAndLeavesNoOutput()
+        {
+            ConverterForm form = Ui.Start();
+            ListViewItem row = Ui.AddRow(form, Ui.Clip());
+            row.Selected = true;
+            // A file without an audio stream cannot give the video its audio.
+            var dialogs = Ui.ChooseFile(Ui.Media("silent.mp4", "-f lavfi -i testsrc=duration=1"));
+
+            Ui.Click(form, "OnConvertClick");
+            Assert.Single(dialogs);
+            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
+
+            Assert.Equal("Failed", row.SubItems[1].Text);
+            Assert.Empty(Ui.List(form).Controls.OfType<MetroProgressBar>());
+            Assert.Empty(Directory.GetFiles(OutputFolder(form)));
+            form.Close();
+        }
+
+        /// <summary>
+        /// The general video and audio branches of QueueConversions take format names from the
+        /// hidden extension lists, so their job classes are started here as it starts them.
+        /// </summary>
+        [Fact]
+        public void GeneralVideoAndAudioJobsWriteTheParsedContainer()
+        {
+            ConverterForm form = Ui.Start();
+            string clip = Ui.Clip();
+            var branches = new[]
+            {
+                Tuple.Create("FormatJob", "ConvertVideo", VideoType.Mkv, "matroska,webm"),
+                Tuple.Create("FormatJob", "ConvertVideo", (VideoType)18, "mov,mp4,m4a,3gp,3g2,mj2"),
+                Tuple.Create("AudioConverter", "ConvertAudio", VideoType.Wav, "wav")
+            };
+
+            foreach (var branch in branches)
+            {
+                object job = Activator.CreateInstance(typeof(ConverterForm).GetNestedType("ConversionJob", System.Reflection.BindingFlags.NonPublic));
+                FFMpeg encoder = new FFMpeg();
+                bool finished = false;
+                encoder.OnFinished += (sender, success) => finished = success;
+                string output = Path.Combine(OutputFolder(form), branch.Item3.ToString());
+                Ui.Set(job, "Form", form);
+                Ui.Set(job, "encoder", encoder);
+                Ui.Set(job, "input", new VideoInfo(new FileInfo(clip)));
+                Ui.Set(job, "output", new FileInfo(output));
+                object format = Activator.CreateInstance(typeof(ConverterForm).GetNestedType(branch.Item1, System.Reflection.BindingFlags.NonPublic));
+                Ui.Set(format, "Context", job);
+                Ui.Set(format, "_format", branch.Item3);
+
+                Ui.Call(format, branch.Item2);
+
+                Assert.True(finished);
+                Assert.Contains("format_name=" + branch.Item4, Ui.Probe(output));
+            }
+            form.Close();
+        }
+    }
+}
