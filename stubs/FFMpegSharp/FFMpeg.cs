@@ -246,8 +246,8 @@ namespace FFMpegSharp.FFMPEG
                 return "-c:a copy";
             if (audio == null)
                 return "";
-            // MP3 goes no higher than 320 kbit/s.
-            int bitrate = audio == "libmp3lame" ? Math.Min(320, Bitrates[(int)quality]) : Bitrates[(int)quality];
+            // MP3 goes no higher than 320 kbit/s, and Vorbis no higher than 240 kbit/s on one channel.
+            int bitrate = Math.Min(Bitrates[(int)quality], audio == "libmp3lame" ? 320 : audio == "libvorbis" ? 240 : int.MaxValue);
             return "-c:a " + audio + " -ar 44100 -b:a " + bitrate + "k";
         }
 
@@ -266,7 +266,7 @@ namespace FFMpegSharp.FFMPEG
             {
                 arguments.OutputToFile(PathOf(output.FullName), true, o => o.WithCustomArgument(options))
                     .NotifyOnPercentageProgress(percentage => Report(done + share * percentage / 100), duration)
-                    .CancellableThrough(cancel.Token)
+                    .CancellableThrough(cancel.Token, TimeSpan.Zero)
                     .ProcessSynchronously();
             }
             catch (Exception e)
