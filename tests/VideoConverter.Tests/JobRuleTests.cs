@@ -15,11 +15,6 @@ namespace VideoConverter.Tests
     /// </summary>
     public class JobRuleTests
     {
-        private static string OutputFolder(ConverterForm form)
-        {
-            return Ui.Get<DirectoryInfo>(form, "outputDirectory").FullName;
-        }
-
         [Fact]
         public void TimesWithTheEndNotAfterTheStartAreRefused()
         {
@@ -84,7 +79,7 @@ namespace VideoConverter.Tests
             Assert.Single(Ui.Encoders(form));
             Assert.Equal("", missing.SubItems[1].Text);
             Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
-            Assert.Single(Directory.GetFiles(OutputFolder(form)));
+            Assert.Single(Directory.GetFiles(Ui.OutputFolder(form)));
             form.Close();
         }
 
@@ -102,7 +97,7 @@ namespace VideoConverter.Tests
 
             Assert.Single(questions);
             Assert.Equal("Completed", running.SubItems[1].Text);
-            Assert.Single(Directory.GetFiles(OutputFolder(form)));
+            Assert.Single(Directory.GetFiles(Ui.OutputFolder(form)));
             form.Close();
         }
 
@@ -121,7 +116,7 @@ namespace VideoConverter.Tests
 
             Assert.Equal("Failed", row.SubItems[1].Text);
             Assert.Empty(Ui.List(form).Controls.OfType<MetroProgressBar>());
-            Assert.Empty(Directory.GetFiles(OutputFolder(form)));
+            Assert.Empty(Directory.GetFiles(Ui.OutputFolder(form)));
             form.Close();
         }
 
@@ -147,7 +142,7 @@ namespace VideoConverter.Tests
                 FFMpeg encoder = new FFMpeg();
                 bool finished = false;
                 encoder.OnFinished += (sender, success) => finished = success;
-                string output = Path.Combine(OutputFolder(form), branch.Item3.ToString());
+                string output = Path.Combine(Ui.OutputFolder(form), branch.Item3.ToString());
                 Ui.Set(job, "Form", form);
                 Ui.Set(job, "encoder", encoder);
                 Ui.Set(job, "input", new VideoInfo(new FileInfo(clip)));

@@ -12,14 +12,9 @@ namespace VideoConverter.Tests
     /// </summary>
     public class JobTests
     {
-        private static string OutputFolder(ConverterForm form)
-        {
-            return Ui.Get<DirectoryInfo>(form, "outputDirectory").FullName;
-        }
-
         private static string[] Outputs(ConverterForm form)
         {
-            return Directory.GetFiles(OutputFolder(form), "*", SearchOption.AllDirectories);
+            return Directory.GetFiles(Ui.OutputFolder(form), "*", SearchOption.AllDirectories);
         }
 
         private static void WaitUntilDone(ConverterForm form)
@@ -47,7 +42,7 @@ namespace VideoConverter.Tests
                 Assert.Equal("1028", row.SubItems[1].Text);
                 WaitUntilDone(form);
                 Assert.Equal("Completed", row.SubItems[1].Text);
-                Assert.Contains("format_name=" + format.Item2, Ui.Probe(Path.Combine(OutputFolder(form), "clip1002" + format.Item1)));
+                Assert.Contains("format_name=" + format.Item2, Ui.Probe(Path.Combine(Ui.OutputFolder(form), "clip1002" + format.Item1)));
             }
             form.Close();
         }

@@ -56,6 +56,11 @@ namespace VideoConverter.Tests
             return form;
         }
 
+        internal static string OutputFolder(ConverterForm form)
+        {
+            return Get<DirectoryInfo>(form, "outputDirectory").FullName;
+        }
+
         internal static T Get<T>(object target, string field)
         {
             return (T)target.GetType().GetField(field, Members).GetValue(target);
