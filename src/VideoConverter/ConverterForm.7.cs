@@ -44,8 +44,7 @@ namespace VideoConverter
         static ConverterForm()
         {
             InitializeAgent();
-            // Each id goes straight to the resource lookup, and the text is stored as object;
-            // callers cast it back to string.
+            // Each id goes straight to the resource lookup, and the text is kept as a string.
             ExtensionsPrimary = (string)LookupResource(3330);
             AudioFilter = (string)LookupResource(3576);
             // Joins the two texts with nothing between them, so "A" and "B" give "AB"; any filter

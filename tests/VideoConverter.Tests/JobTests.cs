@@ -72,11 +72,16 @@ namespace VideoConverter.Tests
         public void JoinAllWritesTheInputsOneAfterAnother()
         {
             ConverterForm form = Ui.Start();
-            Ui.AddRow(form, Ui.Clip());
-            Ui.AddRow(form, Ui.Clip(seconds: 3, size: "320x240"));
+            ListViewItem first = Ui.AddRow(form, Ui.Clip());
+            ListViewItem second = Ui.AddRow(form, Ui.Clip(seconds: 3, size: "320x240"));
 
             Ui.Click(form, "OnSaveListClick");
+            Assert.Equal(2, Ui.List(form).Controls.Count);
             WaitUntilDone(form);
+
+            Assert.Empty(Ui.List(form).Controls);
+            Assert.Equal(ConverterForm.LookupResource(5858), first.SubItems[1].Text);
+            Assert.Equal(ConverterForm.LookupResource(5858), second.SubItems[1].Text);
 
             string joined = Outputs(form).Single();
             Assert.Equal("clip.mp4", Path.GetFileName(joined));
