@@ -78,7 +78,7 @@ namespace VideoConverter.Tests
 
             Assert.Single(Ui.Encoders(form));
             Assert.Equal("", missing.SubItems[1].Text);
-            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
+            Ui.WaitUntilDone(form);
             Assert.Single(Directory.GetFiles(Ui.OutputFolder(form)));
             form.Close();
         }
@@ -93,7 +93,7 @@ namespace VideoConverter.Tests
             var questions = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.No);
 
             Ui.Click(form, "OnExportClick");
-            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
+            Ui.WaitUntilDone(form);
 
             Assert.Single(questions);
             Assert.Equal("Completed", running.SubItems[1].Text);
@@ -112,7 +112,7 @@ namespace VideoConverter.Tests
 
             Ui.Click(form, "OnConvertClick");
             Assert.Single(dialogs);
-            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
+            Ui.WaitUntilDone(form);
 
             Assert.Equal("Failed", row.SubItems[1].Text);
             Assert.Empty(Ui.List(form).Controls.OfType<MetroProgressBar>());

@@ -17,11 +17,6 @@ namespace VideoConverter.Tests
             return Directory.GetFiles(Ui.OutputFolder(form), "*", SearchOption.AllDirectories);
         }
 
-        private static void WaitUntilDone(ConverterForm form)
-        {
-            Ui.WaitFor(() => Ui.Encoders(form).Count == 0);
-        }
-
         private static double Duration(string probe)
         {
             string value = probe.Split('|').Single(p => p.StartsWith("duration=")).Substring(9).Trim();
@@ -40,7 +35,7 @@ namespace VideoConverter.Tests
             {
                 Ui.Call(form, "OnRemoveMenuClick", new ToolStripMenuItem((string)ConverterForm.LookupResource(format.Item1)), EventArgs.Empty);
                 Assert.Equal("1028", row.SubItems[1].Text);
-                WaitUntilDone(form);
+                Ui.WaitUntilDone(form);
                 Assert.Equal("Completed", row.SubItems[1].Text);
                 Assert.Contains("format_name=" + format.Item2, Ui.Probe(Path.Combine(Ui.OutputFolder(form), "clip1002" + format.Item1)));
             }
@@ -58,7 +53,7 @@ namespace VideoConverter.Tests
             Ui.Get<ComboBox>(form, "outputPathBox").Text = " " + ConverterForm.LookupResource(1052) + " ";
             Ui.Click(form, "OnSetOutputPathClick");
             Assert.Single(Ui.List(form).Controls.OfType<MetroFramework.Controls.MetroProgressBar>());
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             Assert.Empty(Ui.List(form).Controls);
             string probe = Ui.Probe(Outputs(form).Single());
@@ -77,7 +72,7 @@ namespace VideoConverter.Tests
 
             Ui.Click(form, "OnSaveListClick");
             Assert.Equal(2, Ui.List(form).Controls.Count);
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             Assert.Empty(Ui.List(form).Controls);
             Assert.Equal(ConverterForm.LookupResource(5858), first.SubItems[1].Text);
@@ -99,7 +94,7 @@ namespace VideoConverter.Tests
 
             Ui.Click(form, "OnClearClick");
             Assert.Equal(" ", row.SubItems[1].Text);
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             Assert.Equal("Completed", row.SubItems[1].Text);
             string probe = Ui.Probe(Outputs(form).Single());
@@ -118,7 +113,7 @@ namespace VideoConverter.Tests
             var dialogs = Ui.ChooseFile(tone);
             Ui.Click(form, "OnBrowseOutputClick");
             Assert.Single(dialogs);
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             string probe = Ui.Probe(Outputs(form).Single());
             Assert.Contains("codec_type=video", probe);
@@ -136,7 +131,7 @@ namespace VideoConverter.Tests
 
             Ui.EnterTimes("00:00:01", "00:00:03");
             Ui.Click(form, "OnRemoveClick");
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             string cut = Outputs(form).Single();
             Assert.Equal("clip.mp41134", Path.GetFileName(cut));
@@ -152,7 +147,7 @@ namespace VideoConverter.Tests
 
             Ui.EnterTimes("00:00:02", "00:00:04");
             Ui.Click(form, "OnDeleteClick");
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             string[] parts = Outputs(form).OrderBy(p => p).ToArray();
             Assert.Equal(new[] { "clip (1).mp4", "clip (2).mp4" }, parts.Select(Path.GetFileName));
@@ -173,7 +168,7 @@ namespace VideoConverter.Tests
             encoder = (FFMpeg)Ui.Encoders(form).Single();
             Ui.Click(form, "OnCutClick");
             Assert.Empty(Ui.List(form).Controls);
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             Assert.Equal("", row.SubItems[1].Text);
             encoder.Output.Refresh();
@@ -189,11 +184,14 @@ namespace VideoConverter.Tests
             ListViewItem running = Ui.AddRow(form, Ui.Clip());
             ListViewItem idle = Ui.AddRow(form, Ui.Clip());
             running.Selected = true;
-            Ui.Click(form, "OnClearClick");
+            // Giving the clip two minutes of audio keeps the run going while the question is
+            // open, so the answer always finds it running.
+            Ui.ChooseFile(Ui.Tone(seconds: 120));
+            Ui.Click(form, "OnConvertClick");
 
             var questions = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.Yes);
             Ui.Click(form, "OnMoveDownClick");
-            WaitUntilDone(form);
+            Ui.WaitUntilDone(form);
 
             Assert.Single(questions);
             Assert.Empty(Ui.List(form).Items);

@@ -135,6 +135,14 @@ namespace VideoConverter.Tests
             }
         }
 
+        /// <summary>
+        /// Waits until every encoder has reported back and left the list.
+        /// </summary>
+        internal static void WaitUntilDone(ConverterForm form)
+        {
+            WaitFor(() => Encoders(form).Count == 0);
+        }
+
         internal static void Pump(int milliseconds)
         {
             Stopwatch watch = Stopwatch.StartNew();
