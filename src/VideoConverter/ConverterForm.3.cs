@@ -178,7 +178,7 @@ namespace VideoConverter {
 
             // The last argument is false here and true in the folder split. It appears to select
             // which fields the dialog expects.
-            TimeEntryForm timeEntry = new TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), false);
+            using TimeEntryForm timeEntry = new TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), false);
             timeEntry.StyleManager = base.StyleManager;
             if (timeEntry.ShowDialog(this) != DialogResult.OK)
             {
@@ -253,7 +253,7 @@ namespace VideoConverter {
 
             state.input = new FFMpegSharp.VideoInfo(fileInfo);
 
-            TimeEntryForm timeEntry = new TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), true);
+            using TimeEntryForm timeEntry = new TimeEntryForm(state.input.Duration, GetThemeColor(colorStyle), true);
             timeEntry.StyleManager = base.StyleManager;
             if (timeEntry.ShowDialog(this) != DialogResult.OK)
             {

@@ -211,7 +211,7 @@ namespace VideoConverter
         {
             // The settings dialog gets the current theme colour and the form's style manager, so
             // it opens in the same theme as the main window.
-            FolderSelectionForm settingsForm = new FolderSelectionForm(GetThemeColor(colorStyle), base.StyleManager);
+            using FolderSelectionForm settingsForm = new FolderSelectionForm(GetThemeColor(colorStyle), base.StyleManager);
             settingsForm.pathTextBox.Text = outputDirectory.ToString();
 
             // The dialog shows the audio quality as a bitrate string, and an unlisted value is

@@ -129,8 +129,9 @@ namespace VideoConverter.Tests
             ListViewItem row = Ui.AddRow(form, Ui.Clip(seconds: 4));
             row.Selected = true;
 
-            Ui.EnterTimes("00:00:01", "00:00:03");
+            var dialogs = Ui.EnterTimes("00:00:01", "00:00:03");
             Ui.Click(form, "OnRemoveClick");
+            Assert.True(dialogs.Single().IsDisposed);
             Ui.WaitUntilDone(form);
 
             string cut = Outputs(form).Single();
@@ -145,8 +146,9 @@ namespace VideoConverter.Tests
             ConverterForm form = Ui.Start();
             Ui.AddRow(form, Ui.Clip(seconds: 4));
 
-            Ui.EnterTimes("00:00:02", "00:00:04");
+            var dialogs = Ui.EnterTimes("00:00:02", "00:00:04");
             Ui.Click(form, "OnDeleteClick");
+            Assert.True(dialogs.Single().IsDisposed);
             Ui.WaitUntilDone(form);
 
             string[] parts = Outputs(form).OrderBy(p => p).ToArray();

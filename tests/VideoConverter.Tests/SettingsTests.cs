@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
@@ -37,7 +38,7 @@ namespace VideoConverter.Tests
             try
             {
                 Ui.Click(form, "ApplySettings");
-                Assert.Single(dialogs);
+                Assert.True(dialogs.Single().IsDisposed);
                 Assert.Single(done);
                 Assert.Equal("128", shownAudio);
                 form.Close();
@@ -72,7 +73,7 @@ namespace VideoConverter.Tests
 
             Ui.Click(form, "ApplySettings");
 
-            Assert.Single(dialogs);
+            Assert.True(dialogs.Single().IsDisposed);
             Assert.Same(before, Ui.Get<DirectoryInfo>(form, "outputDirectory"));
             Assert.Equal(AudioQuality.Normal, Ui.Get<AudioQuality>(form, "audioQuality"));
             form.Close();
