@@ -70,13 +70,10 @@ internal class TimeEntryForm : MetroForm
 		{
 			SetText(endTimeBox, ConcatText(GetText(endTimeBox), GetResourceString(4648)));
 		}
-		// TimeSpan.Parse throws FormatException or OverflowException on text it cannot read;
-		// nothing here catches it.
-		TimeSpan start = ParseTimeSpan(GetText(startTimeBox));
-		TimeSpan end = ParseTimeSpan(GetText(endTimeBox));
-		// Equal times are rejected as well as reversed ones, so a zero-length range never closes
-		// the dialog with OK.
-		if (AreTimeSpansEqual(end, start) || IsGreaterThan(start, end))
+		// Text that TimeSpan cannot read (empty, half-filled or out of range) is refused with the
+		// same message as a wrong range. Equal times are rejected as well as reversed ones, so a
+		// zero-length range never closes the dialog with OK.
+		if (!TryParseTimeSpan(GetText(startTimeBox), out TimeSpan start) || !TryParseTimeSpan(GetText(endTimeBox), out TimeSpan end) || AreTimeSpansEqual(end, start) || IsGreaterThan(start, end))
 		{
 			ShowMessage(GetResourceString(4656), GetResourceString(4758), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			// Returning keeps the dialog open with the user's entries intact so they can be
@@ -259,9 +256,9 @@ internal class TimeEntryForm : MetroForm
 		return (string)first + (string)second;
 	}
 
-	internal static TimeSpan ParseTimeSpan(object text)
+	internal static bool TryParseTimeSpan(object text, out TimeSpan value)
 	{
-		return TimeSpan.Parse((string)text);
+		return TimeSpan.TryParse((string)text, out value);
 	}
 
 	internal static bool AreTimeSpansEqual(TimeSpan left, TimeSpan right)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -16,28 +17,35 @@ namespace VideoConverter.Tests
     public class JobRuleTests
     {
         [Fact]
-        public void TimesWithTheEndNotAfterTheStartAreRefused()
+        public void TimesThatCannotBeReadOrEndNotAfterTheStartAreRefused()
         {
             ConverterForm form = Ui.Start();
             Ui.AddRow(form, Ui.Clip());
-            bool stayedOpen = false;
-            var warnings = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.OK);
+            var warnings = new List<List<Form>>();
+            var errors = new List<Exception>();
+            var stayedOpen = new List<bool>();
             Ui.Answer(f => f is TimeEntryForm, f =>
             {
                 TimeEntryForm times = (TimeEntryForm)f;
                 times.startTimeBox.Mask = "";
-                times.startTimeBox.Text = "00:00:02";
                 times.endTimeBox.Mask = "";
-                times.endTimeBox.Text = "00:00:01";
-                Ui.Call(times, "OkButtonClick", times, EventArgs.Empty);
-                stayedOpen = times.Visible;
+                // An empty start box, then a start after the end.
+                foreach (string start in new[] { "", "00:00:02" })
+                {
+                    times.startTimeBox.Text = start;
+                    times.endTimeBox.Text = "00:00:01";
+                    warnings.Add(Ui.Answer(Ui.IsMessageBox, w => w.DialogResult = DialogResult.OK));
+                    errors.Add(Record.Exception(() => Ui.Call(times, "OkButtonClick", times, EventArgs.Empty)));
+                    stayedOpen.Add(times.Visible);
+                }
                 Ui.Call(times, "CancelButtonClick", times, EventArgs.Empty);
             });
 
             Ui.Click(form, "OnPropertiesClick");
 
-            Assert.Single(warnings);
-            Assert.True(stayedOpen);
+            Assert.Equal(new Exception[] { null, null }, errors);
+            Assert.All(warnings, w => Assert.Single(w));
+            Assert.Equal(new[] { true, true }, stayedOpen);
             Assert.Empty(Ui.Encoders(form));
             form.Close();
         }
