@@ -103,7 +103,7 @@ namespace VideoConverter
                     return;
                 }
 
-                if (DirectoryFilter.Contains(file.Extension.ToLower()))
+                if (IsListedExtension(DirectoryFilter, file.Extension.ToLower()))
                 {
                     accepted = true;
                     break;

@@ -31,11 +31,11 @@ namespace VideoConverter
       }
       foreach (string extension in extensions)
       {
-        // Contains does a substring test on the filter text, so an extension matches whenever it
-        // appears anywhere inside ExtensionsPrimary.
-        if (((string) ExtensionsPrimary).Contains(extension))
+        // An extension counts only as a whole entry of the list, so a file without one, or with
+        // a part of another entry's extension, is neither video nor audio.
+        if (IsListedExtension(ExtensionsPrimary, extension))
           ++primaryCount;
-        if (((string) AudioFilter).Contains(extension))
+        if (IsListedExtension(AudioFilter, extension))
           ++audioCount;
       }
       // Video and audio files are not mixed in one join. A mix is rejected before any bar is
@@ -49,6 +49,7 @@ namespace VideoConverter
       job.encoder.OnProgress += new ConversionHandler(this.ReportProgress);
       job.encoder.OnFinished += new FinishedHandler(this.HandleEncoderEvents);
       job.inputs = new List<VideoInfo>();
+      List<ListViewItem> joined = new List<ListViewItem>();
       foreach (ListViewItem item in items)
       {
         FileInfo file = new FileInfo(item.Tag.ToString());
@@ -67,15 +68,18 @@ namespace VideoConverter
         }
         if (queued)
           continue;
-        this.CreateProgressBar(item.SubItems[1].Bounds, item.Text, item.Tag);
         job.inputs.Add(new VideoInfo(file));
-        item.SubItems[1].Text = " ";
+        joined.Add(item);
       }
       // Joining needs at least two existing, not-yet-queued inputs. With zero or one the method
-      // returns, but progress bars and the " " marker already set for a single input stay in
-      // place.
+      // returns before any progress bar or " " marker is set.
       if (job.inputs.Count <= 1)
         return;
+      foreach (ListViewItem item in joined)
+      {
+        this.CreateProgressBar(item.SubItems[1].Bounds, item.Text, item.Tag);
+        item.SubItems[1].Text = " ";
+      }
       BatchConversion batch = new BatchConversion();
       batch.Context = job;
       // The joined result is named after the first selected input. outputDirectory is concatenated

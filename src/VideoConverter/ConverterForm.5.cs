@@ -66,14 +66,14 @@ namespace VideoConverter
 				FileInfo fileInfo = new FileInfo(array[i]);
 				if ((fileInfo.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
 				{
-					// Folders are searched recursively; only files whose lower-cased extension is
-					// in DirectoryFilter are kept.
-					IEnumerable<FileInfo> enumerable = from f in new DirectoryInfo(fileInfo.FullName).GetFiles("*.*", SearchOption.AllDirectories)
-					where ConverterForm.DirectoryFilter.Contains(f.Extension.ToLower())
+					// Folders are searched recursively, past the subfolders that may not be read;
+					// only files whose lower-cased extension is an entry of DirectoryFilter are kept.
+					IEnumerable<FileInfo> enumerable = from f in ConverterForm.GetReadableFiles(new DirectoryInfo(fileInfo.FullName))
+					where ConverterForm.IsListedExtension(ConverterForm.DirectoryFilter, f.Extension.ToLower())
 					select f;
 					foreach (FileInfo fileInfo2 in enumerable)
 					{
-						if (!ConverterForm.DirectoryFilter.Contains(fileInfo2.Extension.ToLower()))
+						if (!ConverterForm.IsListedExtension(ConverterForm.DirectoryFilter, fileInfo2.Extension.ToLower()))
 						{
 							continue;
 						}
@@ -107,7 +107,7 @@ namespace VideoConverter
 						}
 					}
 				}
-				else if (ConverterForm.DirectoryFilter.Contains(fileInfo.Extension.ToLower()))
+				else if (ConverterForm.IsListedExtension(ConverterForm.DirectoryFilter, fileInfo.Extension.ToLower()))
 				{
 					flag = true;
 					ListViewItem listViewItem = new ListViewItem();
@@ -163,6 +163,31 @@ namespace VideoConverter
 			}
 			return false;
 		}
+		/// <summary>
+		/// Whether the extension is a whole entry of the filter text ("*" and the extension), so an
+		/// empty extension, or a part of another entry's extension, is not.
+		/// </summary>
+		private static bool IsListedExtension(string filter, string extension)
+		{
+			return Array.IndexOf((string[])ConverterForm.SplitText(filter, ((string)ConverterForm.LookupResource(996)).ToCharArray()), "*" + extension) >= 0;
+		}
+
+		/// <summary>
+		/// The files of the folder and of every subfolder below it; a folder that may not be read
+		/// is passed over with what lies below it.
+		/// </summary>
+		private static IEnumerable<FileInfo> GetReadableFiles(DirectoryInfo folder)
+		{
+			try
+			{
+				return folder.GetFiles("*.*").Concat(folder.GetDirectories().SelectMany(ConverterForm.GetReadableFiles)).ToList();
+			}
+			catch (UnauthorizedAccessException)
+			{
+				return new FileInfo[0];
+			}
+		}
+
 
 		private void SaveSettings()
 		{

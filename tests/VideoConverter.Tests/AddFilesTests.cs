@@ -45,6 +45,21 @@ namespace VideoConverter.Tests
         }
 
         [Fact]
+        public void FilesWithoutExtensionArePassedOver()
+        {
+            ConverterForm form = Ui.Start();
+            string folder = Ui.NewFolder();
+            string readme = Path.Combine(folder, "sub", "README");
+            Directory.CreateDirectory(Path.GetDirectoryName(readme));
+            File.WriteAllText(readme, "");
+
+            form.ImportFiles(new[] { folder, readme });
+
+            Assert.Empty(Ui.List(form).Items);
+            form.Close();
+        }
+
+        [Fact]
         public void AFileAlreadyListedIsADuplicate()
         {
             ConverterForm form = Ui.Start();

@@ -51,24 +51,25 @@ namespace VideoConverter.Tests
         }
 
         [Fact]
-        public void JoinRefusesVideoAndAudioTogetherAndNeedsTwoInputs()
+        public void JoinNeedsTwoInputsAndTakesAFileWithoutExtension()
         {
             ConverterForm form = Ui.Start();
-            // A file without an extension matches both hidden extension lists, so it counts as
-            // video and audio at once.
-            ListViewItem both = new ListViewItem("clip") { Tag = Ui.Media("clip", "-f lavfi -i testsrc=duration=1 -f mp4") };
-            both.SubItems.Add("");
-            Ui.List(form).Items.Add(both);
+            Ui.AddRow(form, Ui.Clip());
             var warnings = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.OK);
 
-            Ui.Click(form, "OnSaveListClick");
-            Assert.Single(warnings);
-            Assert.Empty(Ui.List(form).Controls);
-
-            Ui.List(form).Items.Clear();
-            Ui.AddRow(form, Ui.Clip());
+            // One input is no join.
             Ui.Click(form, "OnSaveListClick");
             Assert.Empty(Ui.Encoders(form));
+
+            // A file without an extension is neither video nor audio, so it is no mix.
+            ListViewItem plain = new ListViewItem("clip") { Tag = Ui.Media("clip", "-f lavfi -i testsrc=duration=1 -f mp4") };
+            plain.SubItems.Add("");
+            Ui.List(form).Items.Add(plain);
+            Ui.Click(form, "OnSaveListClick");
+            Ui.WaitUntilDone(form);
+
+            Assert.Empty(warnings);
+            Assert.Equal(ConverterForm.LookupResource(5858), plain.SubItems[1].Text);
             form.Close();
         }
 
