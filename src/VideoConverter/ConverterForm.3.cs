@@ -73,10 +73,9 @@ namespace VideoConverter {
                 job.encoder.OnFinished += new FFMpegSharp.FFMPEG.FinishedHandler(HandleEncoderEvents);
 
                 job.input = new FFMpegSharp.VideoInfo(fileInfo);
-                // Replace swaps every occurrence of the extension text in the name, not only the
-                // trailing one. A name that contains its own extension earlier in the string is
-                // changed in both places.
-                job.output = new FileInfo(outputDirectory + job.input.Name.Replace(job.input.Extension, LookupResource(1002) + o));
+                // Only the trailing extension is swapped, so a name that contains its extension
+                // text earlier keeps it there.
+                job.output = new FileInfo(outputDirectory + Path.GetFileNameWithoutExtension(job.input.Name) + LookupResource(1002) + o);
 
                 if (!Directory.Exists(outputDirectory.ToString()))
                 {
@@ -84,18 +83,19 @@ namespace VideoConverter {
                 }
 
                 // The counter probes name + separator + 1, then 2, and so on, until a free path is
-                // found. The probe keeps the extension of the first candidate. The check and the
-                // later write are not atomic, so two jobs started together can pick the same name.
+                // found. The probe keeps the extension of the first candidate. The free path is
+                // taken at once, so a later item of the same name probes past it.
                 if (job.output.Exists)
                 {
                     int index = 0;
-                    string basePath = job.output.Directory.ToString() + LookupResource(528) + job.output.Name.Replace(job.output.Extension, "");
+                    string basePath = job.output.Directory.ToString() + LookupResource(528) + Path.GetFileNameWithoutExtension(job.output.Name);
                     while (job.output.Exists)
                     {
                         index++;
                         job.output = new FileInfo(basePath + LookupResource(1008) + index.ToString() + job.output.Extension);
                     }
                 }
+                job.output.Create().Dispose();
 
                 // The Tag must be set before the encoder is added to the list. Otherwise the
                 // duplicate check above would not match this item on a later call.
@@ -225,13 +225,14 @@ namespace VideoConverter {
             if (state.output.Exists)
             {
                 int index = 0;
-                string basePath = state.output.Directory.ToString() + LookupResource(528) + state.output.Name.Replace(state.output.Extension, "");
+                string basePath = state.output.Directory.ToString() + LookupResource(528) + Path.GetFileNameWithoutExtension(state.output.Name);
                 while (state.output.Exists)
                 {
                     index++;
                     state.output = new FileInfo(basePath + LookupResource(1008) + index.ToString() + state.output.Extension);
                 }
             }
+            state.output.Create().Dispose();
 
             state.encoder.Tag = e.Tag;
             e.SubItems[1].Text = (string)LookupResource(1028);
@@ -285,7 +286,7 @@ namespace VideoConverter {
             // The end time is parsed but not stored. It only throws if the text is invalid.
             TimeSpan.Parse(timeEntry.endTimeBox.Text);
 
-            state.output = new DirectoryInfo(outputDirectory + state.input.Name.Replace(state.input.Extension, ""));
+            state.output = new DirectoryInfo(outputDirectory + Path.GetFileNameWithoutExtension(state.input.Name));
 
             if (!Directory.Exists(outputDirectory.ToString()))
             {
@@ -293,17 +294,18 @@ namespace VideoConverter {
             }
 
             // When the folder already exists, the counter appends the separator and 1, 2 and so on
-            // to the base name until an unused folder name is found. The folder itself is not
-            // created here.
+            // to the base name until an unused folder name is found. The folder is created here,
+            // so a later split of a file of the same name does not pick it too.
             if (state.output.Exists)
             {
                 int index = 0;
                 while (state.output.Exists)
                 {
                     index++;
-                    state.output = new DirectoryInfo(outputDirectory + state.input.Name.Replace(state.input.Extension, "") + LookupResource(1008) + index.ToString());
+                    state.output = new DirectoryInfo(outputDirectory + Path.GetFileNameWithoutExtension(state.input.Name) + LookupResource(1008) + index.ToString());
                 }
             }
+            state.output.Create();
 
             state.encoder.Tag = e.Tag;
             e.SubItems[1].Text = (string)LookupResource(1028);

@@ -90,15 +90,17 @@ namespace VideoConverter
       if (batch.output.Exists)
       {
         int copy = 0;
-        string baseName = batch.output.Directory.ToString() + " - " + batch.output.Name.Replace(batch.output.Extension, "");
+        string baseName = batch.output.Directory.ToString() + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(batch.output.Name);
         // Counts up until a free name is found, so an existing output is never overwritten. For
-        // example, if the candidate with 1 exists, 2 is tried next.
+        // example, if the candidate with 1 exists, 2 is tried next. The free name is taken at
+        // once, so a job started later does not pick it too.
         while (batch.output.Exists)
         {
           ++copy;
-          batch.output = new FileInfo(baseName + " (" + copy.ToString() + batch.output.Extension);
+          batch.output = new FileInfo(baseName + " (" + copy.ToString() + ")" + batch.output.Extension);
         }
       }
+      batch.output.Create().Dispose();
       // The join encoder is tagged with the input list rather than any item's Tag, so the
       // reference checks elsewhere never match it to a single item.
       batch.Context.encoder.Tag = batch.Context.inputs;
@@ -140,13 +142,14 @@ namespace VideoConverter
         if (muter.output.Exists)
         {
           int copy = 0;
-          string baseName = muter.output.Directory.ToString() + " - " + muter.output.Name.Replace(muter.output.Extension, "");
+          string baseName = muter.output.Directory.ToString() + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(muter.output.Name);
           while (muter.output.Exists)
           {
             ++copy;
-            muter.output = new FileInfo(baseName + " (" + copy.ToString() + muter.output.Extension);
+            muter.output = new FileInfo(baseName + " (" + copy.ToString() + ")" + muter.output.Extension);
           }
         }
+        muter.output.Create().Dispose();
         // Setting the Tag before the encoder is added to encoders lets a repeated call for this
         // item find the running job and skip it.
         muter.encoder.Tag = item.Tag;
@@ -193,13 +196,14 @@ namespace VideoConverter
       if (job.output.Exists)
       {
         int copy = 0;
-        string baseName = job.output.Directory.ToString() + " - " + job.output.Name.Replace(job.output.Extension, "");
+        string baseName = job.output.Directory.ToString() + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(job.output.Name);
         while (job.output.Exists)
         {
           ++copy;
-          job.output = new FileInfo(baseName + " (" + copy.ToString() + job.output.Extension);
+          job.output = new FileInfo(baseName + " (" + copy.ToString() + ")" + job.output.Extension);
         }
       }
+      job.output.Create().Dispose();
       job.encoder.Tag = item.Tag;
       item.SubItems[1].Text = " ";
       this.encoders.Add(job.encoder);

@@ -79,9 +79,8 @@ namespace VideoConverter
 						}
 						flag = true;
 						ListViewItem listViewItem2 = new ListViewItem();
-						// Removes every occurrence of the extension text from the name, not only
-						// the trailing one.
-						listViewItem2.Text = fileInfo2.Name.Replace(fileInfo2.Extension, "");
+						// Removes only the trailing extension from the name.
+						listViewItem2.Text = Path.GetFileNameWithoutExtension(fileInfo2.Name);
 						// The image key is the extension without its dot, lower-cased, e.g. ".MP4"
 						// gives "mp4".
 						listViewItem2.ImageKey = fileInfo2.Extension.Remove(0, 1).ToLower() + "";
@@ -111,7 +110,7 @@ namespace VideoConverter
 				{
 					flag = true;
 					ListViewItem listViewItem = new ListViewItem();
-					listViewItem.Text = fileInfo.Name.Replace(fileInfo.Extension, "");
+					listViewItem.Text = Path.GetFileNameWithoutExtension(fileInfo.Name);
 					listViewItem.ImageKey = fileInfo.Extension.Remove(0, 1).ToLower() + "";
 					if (ConverterForm.ExtensionsPrimary.Contains(fileInfo.Extension.ToLower()))
 					{
@@ -163,6 +162,7 @@ namespace VideoConverter
 			}
 			return false;
 		}
+
 		/// <summary>
 		/// Whether the extension is a whole entry of the filter text ("*" and the extension), so an
 		/// empty extension, or a part of another entry's extension, is not.
@@ -187,7 +187,6 @@ namespace VideoConverter
 				return new FileInfo[0];
 			}
 		}
-
 
 		private void SaveSettings()
 		{

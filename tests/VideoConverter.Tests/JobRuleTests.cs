@@ -74,6 +74,23 @@ namespace VideoConverter.Tests
         }
 
         [Fact]
+        public void FilesOfOneNameFromTwoFoldersAreConvertedToTwoOutputs()
+        {
+            ConverterForm form = Ui.Start();
+            Ui.AddRow(form, Ui.Clip()).Selected = true;
+            Ui.AddRow(form, Ui.Clip()).Selected = true;
+
+            Ui.Call(form, "OnRemoveMenuClick", new ToolStripMenuItem((string)ConverterForm.LookupResource(1052)), EventArgs.Empty);
+            List<FFMpeg> encoders = Ui.Encoders(form).Cast<FFMpeg>().ToList();
+            Ui.WaitUntilDone(form);
+
+            Assert.Equal(2, encoders.Select(e => e.Output.FullName).Distinct().Count());
+            foreach (FFMpeg encoder in encoders)
+                Assert.Contains("format_name=mov,mp4", Ui.Probe(encoder.Output.FullName));
+            form.Close();
+        }
+
+        [Fact]
         public void ARunningRowIsNotQueuedTwiceAndAMissingFileNotAtAll()
         {
             ConverterForm form = Ui.Start();

@@ -81,6 +81,11 @@ namespace VideoConverter.Tests
             string joined = Outputs(form).Single();
             Assert.Equal("clip.mp4", Path.GetFileName(joined));
             Assert.InRange(Duration(Ui.Probe(joined)), 4.8, 5.3);
+
+            // A second join of the same rows is written beside the first, numbered.
+            Ui.Click(form, "OnSaveListClick");
+            Ui.WaitUntilDone(form);
+            Assert.Equal(new[] { "clip (1).mp4", "clip.mp4" }, Outputs(form).Select(Path.GetFileName).OrderBy(n => n));
             form.Close();
         }
 

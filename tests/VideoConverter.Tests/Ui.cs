@@ -104,7 +104,7 @@ namespace VideoConverter.Tests
         internal static ListViewItem AddRow(ConverterForm form, string path)
         {
             FileInfo file = new FileInfo(path);
-            ListViewItem item = new ListViewItem(file.Name.Replace(file.Extension, ""));
+            ListViewItem item = new ListViewItem(Path.GetFileNameWithoutExtension(file.Name));
             item.ImageKey = file.Extension.Remove(0, 1).ToLower();
             item.SubItems.Add("");
             item.Tag = file.FullName;
