@@ -180,16 +180,16 @@ namespace VideoConverter
       }
       if (queued)
         return;
-      // The progress bar is created before the audio file is checked. If that file is missing, the
-      // method returns with the bar shown and no encoder registered.
+      // The audio file is checked before the progress bar is created, so a missing one leaves
+      // no bar behind.
+      job.audioFile = new FileInfo(audioPath);
+      if (!job.audioFile.Exists)
+        return;
       this.CreateProgressBar(item.SubItems[1].Bounds, item.Text, item.Tag);
       job.encoder = new FFMpeg();
       job.encoder.OnProgress += new ConversionHandler(this.ReportProgress);
       job.encoder.OnFinished += new FinishedHandler(this.HandleEncoderEvents);
       job.input = new VideoInfo(file);
-      job.audioFile = new FileInfo(audioPath);
-      if (!job.audioFile.Exists)
-        return;
       job.output = new FileInfo(this.outputDirectory + job.input.Name + job.input.Extension);
       if (!((DirectoryInfo) this.outputDirectory).Exists)
         ((DirectoryInfo) this.outputDirectory).Create();
