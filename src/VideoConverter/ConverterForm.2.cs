@@ -340,8 +340,8 @@ namespace VideoConverter
             try
             {
                 HttpWebRequest request = WebRequest.Create("https://updates.example/version.txt") as HttpWebRequest;
-                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-                StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
+                using HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                using StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8);
 
                 Version latest = new Version(reader.ReadToEnd());
                 Version current = new Version(Application.ProductVersion);

@@ -169,13 +169,10 @@ namespace VideoConverter
                     // when the job starts, so changing them mid-run affects only later jobs.
                     encoder.ToMp4(input, output, Form.conversionSpeed, Form.videoSize, Form.audioQuality, Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    // Only conversion-type failures mark the item as failed; any other
-                    // FFMpegException is swallowed here and leaves the item without a final status
-                    // from this path.
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    // Every FFMpegException, of any type, marks the item as failed.
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
 
@@ -190,10 +187,9 @@ namespace VideoConverter
                     // the user's encoding options.
                     encoder.ExtractAudio(input, output);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
 
@@ -206,10 +202,9 @@ namespace VideoConverter
                 {
                     encoder.ToOgv(input, output, Form.videoSize, Form.audioQuality, Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
 
@@ -223,10 +218,9 @@ namespace VideoConverter
                     // TS output takes none of the form's settings.
                     encoder.ToTs(input, output);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
 
@@ -241,10 +235,9 @@ namespace VideoConverter
                     // copy-audio flag.
                     encoder.ToWebM(input, output, Form.videoSize, Form.audioQuality);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
 
@@ -258,10 +251,9 @@ namespace VideoConverter
                     // GIF passes the copy-audio flag through even though the output format is GIF.
                     encoder.ToGIF(input, output, Form.conversionSpeed, Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
         }
@@ -281,14 +273,12 @@ namespace VideoConverter
             {
                 try
                 {
-                    // Same catch rule as ConversionJob: the failure status is set only for the
-                    // Conversion exception type.
+                    // Same catch rule as ConversionJob: any FFMpegException sets the failure status.
                     Context.encoder.ConvertVideo(Context.input, Context.output, _format, Context.Form.conversionSpeed, Context.Form.videoSize, Context.Form.audioQuality, Context.Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Context.Form.HandleEncoderEvents(Context.encoder, false);
+                    Context.Form.HandleEncoderEvents(Context.encoder, false);
                 }
             }
         }
@@ -311,10 +301,9 @@ namespace VideoConverter
                     // No video size is passed because only the audio is encoded.
                     Context.encoder.ConvertAudio(Context.input, Context.output, _format, Context.Form.conversionSpeed, Context.Form.audioQuality, Context.Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Context.Form.HandleEncoderEvents(Context.encoder, false);
+                    Context.Form.HandleEncoderEvents(Context.encoder, false);
                 }
             }
         }
@@ -342,10 +331,9 @@ namespace VideoConverter
                     // checked here.
                     encoder.Cut(input, output, start, end, Form.conversionSpeed, Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
         }
@@ -371,10 +359,9 @@ namespace VideoConverter
                     // Output is a directory because splitting can write several part files.
                     encoder.Split(input, output, start, Form.conversionSpeed, Form.copyAudioStream);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
         }
@@ -408,10 +395,9 @@ namespace VideoConverter
                     // part of this join.
                     Context.encoder.Join(output, Context.inputs.ToArray());
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Context.Form.HandleEncoderEvents(Context.encoder, false);
+                    Context.Form.HandleEncoderEvents(Context.encoder, false);
                 }
             }
         }
@@ -436,10 +422,9 @@ namespace VideoConverter
                     // Takes no form settings; the result depends only on the input and output.
                     encoder.Mute(input, output);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
         }
@@ -466,10 +451,9 @@ namespace VideoConverter
                     // enables that library option.
                     encoder.ReplaceAudio(input, audioFile, output, false);
                 }
-                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException ex)
+                catch (FFMpegSharp.FFMPEG.Exceptions.FFMpegException)
                 {
-                    if (ex.Type == FFMpegExceptionType.Conversion)
-                        Form.HandleEncoderEvents(encoder, false);
+                    Form.HandleEncoderEvents(encoder, false);
                 }
             }
         }
