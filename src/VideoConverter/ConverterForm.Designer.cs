@@ -118,7 +118,7 @@ namespace VideoConverter
             SetControlText(codecLabel, LookupResource(1806));
             SetTextImageRelation(codecLabel, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(codecLabel, false);
-            BindClick(codecLabel, new System.EventHandler(OnDeleteClick));
+            BindClick(codecLabel, new System.EventHandler(OnSplitClick));
 
             SetBackColor(fpsLabel, MakeColor(0, 122, 204));
             SetButtonFlatStyle(fpsLabel, System.Windows.Forms.FlatStyle.Flat);
@@ -130,7 +130,7 @@ namespace VideoConverter
             SetControlText(fpsLabel, LookupResource(1836));
             SetTextImageRelation(fpsLabel, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(fpsLabel, false);
-            BindClick(fpsLabel, new System.EventHandler(OnPropertiesClick));
+            BindClick(fpsLabel, new System.EventHandler(OnCutClick));
 
             SetBackColor(sizeLabel2, MakeColor(0, 122, 204));
             SetButtonFlatStyle(sizeLabel2, System.Windows.Forms.FlatStyle.Flat);
@@ -142,7 +142,7 @@ namespace VideoConverter
             SetControlText(sizeLabel2, LookupResource(1870));
             SetTextImageRelation(sizeLabel2, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(sizeLabel2, false);
-            BindClick(sizeLabel2, new System.EventHandler(OnBrowseOutputClick));
+            BindClick(sizeLabel2, new System.EventHandler(OnReplaceAudioClick));
 
             SetBackColor(bitrateLabel, MakeColor(0, 122, 204));
             SetButtonFlatStyle(bitrateLabel, System.Windows.Forms.FlatStyle.Flat);
@@ -154,7 +154,7 @@ namespace VideoConverter
             SetControlText(bitrateLabel, LookupResource(1920));
             SetTextImageRelation(bitrateLabel, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(bitrateLabel, false);
-            BindClick(bitrateLabel, new System.EventHandler(OnSaveListClick));
+            BindClick(bitrateLabel, new System.EventHandler(OnJoinAllClick));
 
             SetBackColor(durationLabel2, MakeColor(0, 122, 204));
             SetButtonFlatStyle(durationLabel2, System.Windows.Forms.FlatStyle.Flat);
@@ -166,7 +166,7 @@ namespace VideoConverter
             SetControlText(durationLabel2, LookupResource(1952));
             SetTextImageRelation(durationLabel2, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(durationLabel2, false);
-            BindClick(durationLabel2, new System.EventHandler(OnSelectionCopy));
+            BindClick(durationLabel2, new System.EventHandler(OnMuteAllClick));
 
             SetBackColor(footerLabel, MakeColor(0, 122, 204));
             SetButtonFlatStyle(footerLabel, System.Windows.Forms.FlatStyle.Flat);
@@ -179,7 +179,7 @@ namespace VideoConverter
             SetControlText(footerLabel, LookupResource(1998));
             SetTextImageRelation(footerLabel, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(footerLabel, false);
-            BindClick(footerLabel, new System.EventHandler(OnCutClick));
+            BindClick(footerLabel, new System.EventHandler(OnCancelAllClick));
 
             SetBackColor(StartButton, MakeColor(0, 122, 204));
             SetEnabled(StartButton, false);
@@ -192,7 +192,7 @@ namespace VideoConverter
             SetControlText(StartButton, LookupResource(2034));
             SetTextImageRelation(StartButton, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(StartButton, false);
-            BindClick(StartButton, new System.EventHandler(OnSetOutputPathClick));
+            BindClick(StartButton, new System.EventHandler(OnConvertAllClick));
 
             SetDropDownHeight(outputPathBox, 100);
             SetFormattingEnabled(outputPathBox, true);
@@ -216,7 +216,7 @@ namespace VideoConverter
             SetControlText(audioBox, LookupResource(2100));
             SetTextImageRelation(audioBox, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(audioBox, false);
-            BindClick(audioBox, new System.EventHandler(OnExportClick));
+            BindClick(audioBox, new System.EventHandler(OnRemoveCheckedClick));
 
             SetBackColor(durationLabel, MakeColor(0, 122, 204));
             SetButtonFlatStyle(durationLabel, System.Windows.Forms.FlatStyle.Flat);
@@ -229,7 +229,7 @@ namespace VideoConverter
             SetControlText(durationLabel, LookupResource(2146));
             SetTextImageRelation(durationLabel, System.Windows.Forms.TextImageRelation.TextBeforeImage);
             SetUseVisualStyleBackColor(durationLabel, false);
-            BindClick(durationLabel, new System.EventHandler(OnMoveDownClick));
+            BindClick(durationLabel, new System.EventHandler(OnRemoveAllClick));
 
             SetBackColor(outputNameBox, MakeColor(0, 122, 204));
             SetButtonFlatStyle(outputNameBox, System.Windows.Forms.FlatStyle.Flat);
@@ -269,17 +269,17 @@ namespace VideoConverter
             SetToolStripItemName(convertButton, LookupResource(2290));
             SetToolStripItemSize(convertButton, new System.Drawing.Size(150, 22));
             SetToolStripItemText(convertButton, LookupResource(2146));
-            BindToolStripItemClick(convertButton, new System.EventHandler(OnRefreshClick));
+            BindToolStripItemClick(convertButton, new System.EventHandler(OnRemoveSelectedClick));
 
             SetToolStripItemName(frameRateBox, LookupResource(2314));
             SetToolStripItemSize(frameRateBox, new System.Drawing.Size(150, 22));
             SetToolStripItemText(frameRateBox, LookupResource(2336));
-            BindToolStripItemClick(frameRateBox, new System.EventHandler(OnExportClick));
+            BindToolStripItemClick(frameRateBox, new System.EventHandler(OnRemoveCheckedClick));
 
             SetToolStripItemName(startTimeBox, LookupResource(2350));
             SetToolStripItemSize(startTimeBox, new System.Drawing.Size(150, 22));
             SetToolStripItemText(startTimeBox, LookupResource(1998));
-            BindToolStripItemClick(startTimeBox, new System.EventHandler(CopyItemsToArray));
+            BindToolStripItemClick(startTimeBox, new System.EventHandler(OnCancelSelectedClick));
 
             SetToolStripItemName(cancelButton, LookupResource(2370));
             SetToolStripItemSize(cancelButton, new System.Drawing.Size(147, 6));
@@ -287,32 +287,32 @@ namespace VideoConverter
             SetToolStripItemName(removeButton, LookupResource(2394));
             SetToolStripItemSize(removeButton, new System.Drawing.Size(150, 22));
             SetToolStripItemText(removeButton, LookupResource(2420));
-            BindDropDownOpening(removeButton, new System.EventHandler(OnSelectionChanged));
+            BindDropDownOpening(removeButton, new System.EventHandler(OnConvertMenuOpening));
 
             SetToolStripItemName(menuStrip, LookupResource(2444));
             SetToolStripItemSize(menuStrip, new System.Drawing.Size(150, 22));
             SetToolStripItemText(menuStrip, LookupResource(2464));
-            BindToolStripItemClick(menuStrip, new System.EventHandler(OnClearClick));
+            BindToolStripItemClick(menuStrip, new System.EventHandler(OnMuteSelectedClick));
 
             SetToolStripItemName(mainPanel, LookupResource(2492));
             SetToolStripItemSize(mainPanel, new System.Drawing.Size(150, 22));
             SetToolStripItemText(mainPanel, LookupResource(1870));
-            BindToolStripItemClick(mainPanel, new System.EventHandler(OnConvertClick));
+            BindToolStripItemClick(mainPanel, new System.EventHandler(OnReplaceAudioSelectedClick));
 
             SetToolStripItemName(bitrateBox, LookupResource(2518));
             SetToolStripItemSize(bitrateBox, new System.Drawing.Size(150, 22));
             SetToolStripItemText(bitrateBox, LookupResource(1920));
-            BindToolStripItemClick(bitrateBox, new System.EventHandler(OnSelectAllClick));
+            BindToolStripItemClick(bitrateBox, new System.EventHandler(OnJoinSelectedClick));
 
             SetToolStripItemName(tabControl, LookupResource(2540));
             SetToolStripItemSize(tabControl, new System.Drawing.Size(150, 22));
             SetToolStripItemText(tabControl, LookupResource(1806));
-            BindToolStripItemClick(tabControl, new System.EventHandler(OnTrimClick));
+            BindToolStripItemClick(tabControl, new System.EventHandler(OnSplitSelectedClick));
 
             SetToolStripItemName(infoLabel, LookupResource(2562));
             SetToolStripItemSize(infoLabel, new System.Drawing.Size(150, 22));
             SetToolStripItemText(infoLabel, LookupResource(1836));
-            BindToolStripItemClick(infoLabel, new System.EventHandler(OnRemoveClick));
+            BindToolStripItemClick(infoLabel, new System.EventHandler(OnCutSelectedClick));
 
             SetImageStream(sizeLabel, (System.Windows.Forms.ImageListStreamer)GetResourceObject(resources, LookupResource(2580)));
             SetImageListTransparentColor(sizeLabel, GetTransparentColor());
@@ -445,7 +445,7 @@ namespace VideoConverter
             base.TextAlign = MetroFramework.Forms.MetroFormTextAlign.Center;
             base.Theme = MetroFramework.MetroThemeStyle.Default;
             BindFormClosing(this, new System.Windows.Forms.FormClosingEventHandler(OnFormClosing));
-            BindShown(this, new System.EventHandler(OnStartClick));
+            BindShown(this, new System.EventHandler(OnFormShown));
             BindControlDragDrop(this, new System.Windows.Forms.DragEventHandler(OnFileDragDrop));
             BindControlDragEnter(this, new System.Windows.Forms.DragEventHandler(OnFileDragEnter));
             BindControlDragLeave(this, new System.EventHandler(ShrinkStatusFont));

@@ -20,7 +20,7 @@ namespace VideoConverter
 {
     internal partial class ConverterForm : MetroForm
     {
-        private void OnSelectionChanged(object sender, EventArgs e)
+        private void OnConvertMenuOpening(object sender, EventArgs e)
         {
             // One selected item of each kind is enough to switch the flags. A later audio item
             // turns PendingFlag off again after a primary item turned it on.
@@ -46,7 +46,7 @@ namespace VideoConverter
         /// The selection is copied first because cancelling may change SelectedItems while it is
         /// being walked.
         /// </summary>
-        private void CopyItemsToArray(object sender, EventArgs e)
+        private void OnCancelSelectedClick(object sender, EventArgs e)
         {
             ListViewItem[] items = new ListViewItem[FileListView.SelectedItems.Count];
             FileListView.SelectedItems.CopyTo(items, 0);
@@ -150,7 +150,7 @@ namespace VideoConverter
             Close();
         }
 
-        private void OnStartClick(object sender, EventArgs e)
+        private void OnFormShown(object sender, EventArgs e)
         {
             // The first entry is normally the program's own path, so ImportFiles receives it along
             // with the real arguments.
@@ -166,7 +166,7 @@ namespace VideoConverter
             StartButton.Enabled = FileListView.CheckedItems.Count > 0;
         }
 
-        private void OnRemoveMenuClick(object sender, EventArgs e)
+        private void OnFormatMenuClick(object sender, EventArgs e)
         {
             // The items are copied before queueing because queueing may change the selection. The
             // clicked menu text, lowercased, picks the target.

@@ -95,7 +95,7 @@ namespace VideoConverter
                         continue;
 
                     Object name = ToUpperText(RemoveChars(part, 0, 2));
-                    AddMenuItemWithImage(GetDropDownItems(flag), name, ((ImageList)sizeLabel).Images[(String)ToLowerText(name)], new EventHandler(OnRemoveMenuClick));
+                    AddMenuItemWithImage(GetDropDownItems(flag), name, ((ImageList)sizeLabel).Images[(String)ToLowerText(name)], new EventHandler(OnFormatMenuClick));
                     if (flag == PendingFlag)
                         AddComboItem(GetComboItems(outputPathBox), name);
                 }
@@ -123,7 +123,7 @@ namespace VideoConverter
         {
         }
 
-        private void OnPropertiesClick(Object e, EventArgs o)
+        private void OnCutClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
 
@@ -141,7 +141,7 @@ namespace VideoConverter
             ConvertItem(list.Items[0]);
         }
 
-        private void OnDeleteClick(Object e, EventArgs o)
+        private void OnSplitClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
 
@@ -157,7 +157,7 @@ namespace VideoConverter
             ConvertItemToFolder(list.Items[0]);
         }
 
-        private void OnSelectionCopy(Object e, EventArgs o)
+        private void OnMuteAllClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             // The items are copied into an array so the callee works on a snapshot. Items removed
@@ -168,7 +168,7 @@ namespace VideoConverter
             PrepareEncoders(items);
         }
 
-        private void OnBrowseOutputClick(Object e, EventArgs o)
+        private void OnReplaceAudioClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
 
@@ -199,7 +199,7 @@ namespace VideoConverter
             AddAudioTrack(list.Items[0], dialog.FileName);
         }
 
-        private void OnSaveListClick(Object e, EventArgs o)
+        private void OnJoinAllClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.Items.Count];
@@ -207,7 +207,7 @@ namespace VideoConverter
             QueueConversions(items);
         }
 
-        private void ApplySettings(Object e, EventArgs o)
+        private void ApplySettings(Object sender, EventArgs e)
         {
             // The settings dialog gets the current theme colour and the form's style manager, so
             // it opens in the same theme as the main window.
@@ -334,7 +334,7 @@ namespace VideoConverter
             MessageBox.Show("", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
         }
 
-        private void OnMoveDownClick(Object e, EventArgs o)
+        private void OnRemoveAllClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.Items.Count];
@@ -342,7 +342,7 @@ namespace VideoConverter
             ConfirmAndRemoveItems(items);
         }
 
-        private void OnExportClick(Object e, EventArgs o)
+        private void OnRemoveCheckedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             // This acts on checked items rather than selected ones. With nothing checked, an empty
@@ -352,7 +352,7 @@ namespace VideoConverter
             ConfirmAndRemoveItems(items);
         }
 
-        private void OnCutClick(Object e, EventArgs o)
+        private void OnCancelAllClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.Items.Count];
@@ -360,7 +360,7 @@ namespace VideoConverter
             CancelConversions(items);
         }
 
-        private void OnSetOutputPathClick(Object e, EventArgs o)
+        private void OnConvertAllClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.Items.Count];
@@ -374,7 +374,7 @@ namespace VideoConverter
             QueueConversions(items, ((Control)outputPathBox).Text.Trim());
         }
 
-        private void OnRemoveClick(Object e, EventArgs o)
+        private void OnCutSelectedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
 
@@ -392,7 +392,7 @@ namespace VideoConverter
             ConvertItem(list.SelectedItems[0]);
         }
 
-        private void OnTrimClick(Object e, EventArgs o)
+        private void OnSplitSelectedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
 
@@ -408,7 +408,7 @@ namespace VideoConverter
             ConvertItemToFolder(list.SelectedItems[0]);
         }
 
-        private void OnClearClick(Object e, EventArgs o)
+        private void OnMuteSelectedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             // This snapshot is of the current selection only. With nothing selected, the array is
@@ -418,7 +418,7 @@ namespace VideoConverter
             PrepareEncoders(items);
         }
 
-        private void OnConvertClick(Object e, EventArgs o)
+        private void OnReplaceAudioSelectedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
 
@@ -448,7 +448,7 @@ namespace VideoConverter
             AddAudioTrack(list.SelectedItems[0], dialog.FileName);
         }
 
-        private void OnSelectAllClick(Object e, EventArgs o)
+        private void OnJoinSelectedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];
@@ -456,7 +456,7 @@ namespace VideoConverter
             QueueConversions(items);
         }
 
-        private void OnRefreshClick(Object e, EventArgs o)
+        private void OnRemoveSelectedClick(Object sender, EventArgs e)
         {
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];

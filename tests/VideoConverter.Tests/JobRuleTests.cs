@@ -41,7 +41,7 @@ namespace VideoConverter.Tests
                 Ui.Call(times, "CancelButtonClick", times, EventArgs.Empty);
             });
 
-            Ui.Click(form, "OnPropertiesClick");
+            Ui.Click(form, "OnCutClick");
 
             Assert.Equal(new Exception[] { null, null }, errors);
             Assert.All(warnings, w => Assert.Single(w));
@@ -58,14 +58,14 @@ namespace VideoConverter.Tests
             var warnings = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.OK);
 
             // One input is no join.
-            Ui.Click(form, "OnSaveListClick");
+            Ui.Click(form, "OnJoinAllClick");
             Assert.Empty(Ui.Encoders(form));
 
             // A file without an extension is neither video nor audio, so it is no mix.
             ListViewItem plain = new ListViewItem("clip") { Tag = Ui.Media("clip", "-f lavfi -i testsrc=duration=1 -f mp4") };
             plain.SubItems.Add("");
             Ui.List(form).Items.Add(plain);
-            Ui.Click(form, "OnSaveListClick");
+            Ui.Click(form, "OnJoinAllClick");
             Ui.WaitUntilDone(form);
 
             Assert.Empty(warnings);
@@ -80,7 +80,7 @@ namespace VideoConverter.Tests
             Ui.AddRow(form, Ui.Clip()).Selected = true;
             Ui.AddRow(form, Ui.Clip()).Selected = true;
 
-            Ui.Call(form, "OnRemoveMenuClick", new ToolStripMenuItem((string)ConverterForm.LookupResource(1052)), EventArgs.Empty);
+            Ui.Call(form, "OnFormatMenuClick", new ToolStripMenuItem((string)ConverterForm.LookupResource(1052)), EventArgs.Empty);
             List<FFMpeg> encoders = Ui.Encoders(form).Cast<FFMpeg>().ToList();
             Ui.WaitUntilDone(form);
 
@@ -99,8 +99,8 @@ namespace VideoConverter.Tests
             ListViewItem missing = Ui.AddRow(form, gone);
             File.Delete(gone);
 
-            Ui.Click(form, "OnSelectionCopy");
-            Ui.Click(form, "OnSelectionCopy");
+            Ui.Click(form, "OnMuteAllClick");
+            Ui.Click(form, "OnMuteAllClick");
 
             Assert.Single(Ui.Encoders(form));
             Assert.Equal("", missing.SubItems[1].Text);
@@ -115,10 +115,10 @@ namespace VideoConverter.Tests
             ConverterForm form = Ui.Start();
             ListViewItem running = Ui.AddRow(form, Ui.Clip());
             running.Checked = true;
-            Ui.Click(form, "OnSelectionCopy");
+            Ui.Click(form, "OnMuteAllClick");
             var questions = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.No);
 
-            Ui.Click(form, "OnExportClick");
+            Ui.Click(form, "OnRemoveCheckedClick");
             Ui.WaitUntilDone(form);
 
             Assert.Single(questions);
@@ -136,7 +136,7 @@ namespace VideoConverter.Tests
             // A file without an audio stream cannot give the video its audio.
             var dialogs = Ui.ChooseFile(Ui.Media("silent.mp4", "-f lavfi -i testsrc=duration=1"));
 
-            Ui.Click(form, "OnConvertClick");
+            Ui.Click(form, "OnReplaceAudioSelectedClick");
             Assert.Single(dialogs);
             Ui.WaitUntilDone(form);
 

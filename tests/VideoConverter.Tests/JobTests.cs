@@ -33,7 +33,7 @@ namespace VideoConverter.Tests
 
             foreach (var format in formats)
             {
-                Ui.Call(form, "OnRemoveMenuClick", new ToolStripMenuItem((string)ConverterForm.LookupResource(format.Item1)), EventArgs.Empty);
+                Ui.Call(form, "OnFormatMenuClick", new ToolStripMenuItem((string)ConverterForm.LookupResource(format.Item1)), EventArgs.Empty);
                 Assert.Equal("1028", row.SubItems[1].Text);
                 Ui.WaitUntilDone(form);
                 Assert.Equal("Completed", row.SubItems[1].Text);
@@ -51,7 +51,7 @@ namespace VideoConverter.Tests
             Assert.True(Ui.Get<Button>(form, "StartButton").Enabled);
 
             Ui.Get<ComboBox>(form, "outputPathBox").Text = " " + ConverterForm.LookupResource(1052) + " ";
-            Ui.Click(form, "OnSetOutputPathClick");
+            Ui.Click(form, "OnConvertAllClick");
             Assert.Single(Ui.List(form).Controls.OfType<MetroFramework.Controls.MetroProgressBar>());
             Ui.WaitUntilDone(form);
 
@@ -70,7 +70,7 @@ namespace VideoConverter.Tests
             ListViewItem first = Ui.AddRow(form, Ui.Clip());
             ListViewItem second = Ui.AddRow(form, Ui.Clip(seconds: 3, size: "320x240"));
 
-            Ui.Click(form, "OnSaveListClick");
+            Ui.Click(form, "OnJoinAllClick");
             Assert.Equal(2, Ui.List(form).Controls.Count);
             Ui.WaitUntilDone(form);
 
@@ -83,7 +83,7 @@ namespace VideoConverter.Tests
             Assert.InRange(Duration(Ui.Probe(joined)), 4.8, 5.3);
 
             // A second join of the same rows is written beside the first, numbered.
-            Ui.Click(form, "OnSaveListClick");
+            Ui.Click(form, "OnJoinAllClick");
             Ui.WaitUntilDone(form);
             Assert.Equal(new[] { "clip (1).mp4", "clip.mp4" }, Outputs(form).Select(Path.GetFileName).OrderBy(n => n));
             form.Close();
@@ -97,7 +97,7 @@ namespace VideoConverter.Tests
             ListViewItem row = Ui.AddRow(form, Ui.Clip());
             row.Selected = true;
 
-            Ui.Click(form, "OnClearClick");
+            Ui.Click(form, "OnMuteSelectedClick");
             Assert.Equal(" ", row.SubItems[1].Text);
             Ui.WaitUntilDone(form);
 
@@ -116,7 +116,7 @@ namespace VideoConverter.Tests
             string tone = Ui.Tone(seconds: 4);
 
             var dialogs = Ui.ChooseFile(tone);
-            Ui.Click(form, "OnBrowseOutputClick");
+            Ui.Click(form, "OnReplaceAudioClick");
             Assert.Single(dialogs);
             Ui.WaitUntilDone(form);
 
@@ -135,7 +135,7 @@ namespace VideoConverter.Tests
             row.Selected = true;
 
             var dialogs = Ui.EnterTimes("00:00:01", "00:00:03");
-            Ui.Click(form, "OnRemoveClick");
+            Ui.Click(form, "OnCutSelectedClick");
             Assert.True(dialogs.Single().IsDisposed);
             Ui.WaitUntilDone(form);
 
@@ -152,7 +152,7 @@ namespace VideoConverter.Tests
             Ui.AddRow(form, Ui.Clip(seconds: 4));
 
             var dialogs = Ui.EnterTimes("00:00:02", "00:00:04");
-            Ui.Click(form, "OnDeleteClick");
+            Ui.Click(form, "OnSplitClick");
             Assert.True(dialogs.Single().IsDisposed);
             Ui.WaitUntilDone(form);
 
@@ -171,9 +171,9 @@ namespace VideoConverter.Tests
             ListViewItem row = Ui.AddRow(form, Ui.Clip());
             FFMpeg encoder = null;
 
-            Ui.Click(form, "OnSelectionCopy");
+            Ui.Click(form, "OnMuteAllClick");
             encoder = (FFMpeg)Ui.Encoders(form).Single();
-            Ui.Click(form, "OnCutClick");
+            Ui.Click(form, "OnCancelAllClick");
             Assert.Empty(Ui.List(form).Controls);
             Ui.WaitUntilDone(form);
 
@@ -194,10 +194,10 @@ namespace VideoConverter.Tests
             // Giving the clip two minutes of audio keeps the run going while the question is
             // open, so the answer always finds it running.
             Ui.ChooseFile(Ui.Tone(seconds: 120));
-            Ui.Click(form, "OnConvertClick");
+            Ui.Click(form, "OnReplaceAudioSelectedClick");
 
             var questions = Ui.Answer(Ui.IsMessageBox, f => f.DialogResult = DialogResult.Yes);
-            Ui.Click(form, "OnMoveDownClick");
+            Ui.Click(form, "OnRemoveAllClick");
             Ui.WaitUntilDone(form);
 
             Assert.Single(questions);
@@ -213,7 +213,7 @@ namespace VideoConverter.Tests
             ConverterForm form = Ui.Start();
             Ui.AddRow(form, Ui.Clip());
             Ui.AddRow(form, Ui.Clip());
-            Ui.Click(form, "OnSelectionCopy");
+            Ui.Click(form, "OnMuteAllClick");
             Assert.Equal(2, Ui.Encoders(form).Count);
 
             form.Close();

@@ -33,7 +33,7 @@ namespace VideoConverter.Tests
             Ui.List(form).Visible = true;
             row.Selected = true;
 
-            Ui.Click(form, "OnSelectionChanged");
+            Ui.Click(form, "OnConvertMenuOpening");
 
             Assert.True(video.Enabled);
             Assert.True(audio.Enabled);
