@@ -164,7 +164,7 @@ namespace VideoConverter {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ConvertItem(ListViewItem e) {
+        private void CutItem(ListViewItem e) {
             ConversionState state = new ConversionState();
             state.Form = this;
             FileInfo fileInfo = new FileInfo(e.Tag.ToString());
@@ -242,7 +242,7 @@ namespace VideoConverter {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ConvertItemToFolder(ListViewItem e) {
+        private void SplitItem(ListViewItem e) {
             DirectoryConversionState state = new DirectoryConversionState();
             state.Form = this;
             FileInfo fileInfo = new FileInfo(e.Tag.ToString());

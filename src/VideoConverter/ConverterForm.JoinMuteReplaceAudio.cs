@@ -15,7 +15,7 @@ namespace VideoConverter
   internal partial class ConverterForm : MetroForm
   {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void QueueConversions(ListViewItem[] items)
+    private void JoinItems(ListViewItem[] items)
     {
       ConversionJob2 job = new ConversionJob2();
       job.Form = this;
@@ -109,7 +109,7 @@ namespace VideoConverter
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void PrepareEncoders(ListViewItem[] items)
+    private void MuteItems(ListViewItem[] items)
     {
       for (int index = 0; index < items.Length; ++index)
       {

@@ -138,7 +138,7 @@ namespace VideoConverter
                 return;
             }
 
-            ConvertItem(list.Items[0]);
+            CutItem(list.Items[0]);
         }
 
         private void OnSplitClick(Object sender, EventArgs e)
@@ -154,7 +154,7 @@ namespace VideoConverter
                 return;
             }
 
-            ConvertItemToFolder(list.Items[0]);
+            SplitItem(list.Items[0]);
         }
 
         private void OnMuteAllClick(Object sender, EventArgs e)
@@ -165,7 +165,7 @@ namespace VideoConverter
             // passes an empty array.
             ListViewItem[] items = new ListViewItem[list.Items.Count];
             list.Items.CopyTo(items, 0);
-            PrepareEncoders(items);
+            MuteItems(items);
         }
 
         private void OnReplaceAudioClick(Object sender, EventArgs e)
@@ -204,7 +204,7 @@ namespace VideoConverter
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.Items.Count];
             list.Items.CopyTo(items, 0);
-            QueueConversions(items);
+            JoinItems(items);
         }
 
         private void ApplySettings(Object sender, EventArgs e)
@@ -389,7 +389,7 @@ namespace VideoConverter
                 return;
             }
 
-            ConvertItem(list.SelectedItems[0]);
+            CutItem(list.SelectedItems[0]);
         }
 
         private void OnSplitSelectedClick(Object sender, EventArgs e)
@@ -405,7 +405,7 @@ namespace VideoConverter
                 return;
             }
 
-            ConvertItemToFolder(list.SelectedItems[0]);
+            SplitItem(list.SelectedItems[0]);
         }
 
         private void OnMuteSelectedClick(Object sender, EventArgs e)
@@ -415,7 +415,7 @@ namespace VideoConverter
             // empty.
             ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];
             list.SelectedItems.CopyTo(items, 0);
-            PrepareEncoders(items);
+            MuteItems(items);
         }
 
         private void OnReplaceAudioSelectedClick(Object sender, EventArgs e)
@@ -453,7 +453,7 @@ namespace VideoConverter
             ListView list = (ListView)FileListView;
             ListViewItem[] items = new ListViewItem[list.SelectedItems.Count];
             list.SelectedItems.CopyTo(items, 0);
-            QueueConversions(items);
+            JoinItems(items);
         }
 
         private void OnRemoveSelectedClick(Object sender, EventArgs e)
