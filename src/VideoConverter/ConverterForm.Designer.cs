@@ -38,7 +38,7 @@ namespace VideoConverter
             durationLabel2 = new System.Windows.Forms.Button();
             footerLabel = new System.Windows.Forms.Button();
             StartButton = new System.Windows.Forms.Button();
-            outputPathBox = new MetroFramework.Controls.MetroComboBox();
+            formatBox = new MetroFramework.Controls.MetroComboBox();
             audioBox = new System.Windows.Forms.Button();
             durationLabel = new System.Windows.Forms.Button();
             outputNameBox = new System.Windows.Forms.Button();
@@ -48,13 +48,13 @@ namespace VideoConverter
             frameRateBox = new System.Windows.Forms.ToolStripMenuItem();
             startTimeBox = new System.Windows.Forms.ToolStripMenuItem();
             cancelButton = new System.Windows.Forms.ToolStripSeparator();
-            removeButton = new System.Windows.Forms.ToolStripMenuItem();
+            convertMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             menuStrip = new System.Windows.Forms.ToolStripMenuItem();
             mainPanel = new System.Windows.Forms.ToolStripMenuItem();
             bitrateBox = new System.Windows.Forms.ToolStripMenuItem();
             tabControl = new System.Windows.Forms.ToolStripMenuItem();
             infoLabel = new System.Windows.Forms.ToolStripMenuItem();
-            sizeLabel = new System.Windows.Forms.ImageList(disposableResource);
+            fileImages = new System.Windows.Forms.ImageList(disposableResource);
             statusLabel = new MetroFramework.Controls.MetroLabel();
             FileDialog = new System.Windows.Forms.OpenFileDialog();
             styleManager = new MetroFramework.Components.MetroStyleManager(disposableResource);
@@ -78,7 +78,7 @@ namespace VideoConverter
             AddControl(GetChildControls(presetBox), durationLabel2);
             AddControl(GetChildControls(presetBox), footerLabel);
             AddControl(GetChildControls(presetBox), StartButton);
-            AddControl(GetChildControls(presetBox), outputPathBox);
+            AddControl(GetChildControls(presetBox), formatBox);
             AddControl(GetChildControls(presetBox), audioBox);
             AddControl(GetChildControls(presetBox), durationLabel);
             AddControl(GetChildControls(presetBox), outputNameBox);
@@ -194,16 +194,16 @@ namespace VideoConverter
             SetUseVisualStyleBackColor(StartButton, false);
             BindClick(StartButton, new System.EventHandler(OnConvertAllClick));
 
-            SetDropDownHeight(outputPathBox, 100);
-            SetFormattingEnabled(outputPathBox, true);
-            SetIntegralHeight(outputPathBox, false);
-            SetItemHeight(outputPathBox, 23);
-            SetLocation(outputPathBox, new System.Drawing.Point(630, 5));
-            SetMaxDropDownItems(outputPathBox, 4);
-            SetControlName(outputPathBox, LookupResource(2052));
-            SetSize(outputPathBox, new System.Drawing.Size(169, 29));
-            SetTabIndex(outputPathBox, 10);
-            outputPathBox.UseSelectable = true;
+            SetDropDownHeight(formatBox, 100);
+            SetFormattingEnabled(formatBox, true);
+            SetIntegralHeight(formatBox, false);
+            SetItemHeight(formatBox, 23);
+            SetLocation(formatBox, new System.Drawing.Point(630, 5));
+            SetMaxDropDownItems(formatBox, 4);
+            SetControlName(formatBox, LookupResource(2052));
+            SetSize(formatBox, new System.Drawing.Size(169, 29));
+            SetTabIndex(formatBox, 10);
+            formatBox.UseSelectable = true;
 
             SetBackColor(audioBox, MakeColor(0, 122, 204));
             SetButtonFlatStyle(audioBox, System.Windows.Forms.FlatStyle.Flat);
@@ -252,7 +252,7 @@ namespace VideoConverter
                         frameRateBox,
                         startTimeBox,
                         cancelButton,
-                        removeButton,
+                        convertMenuItem,
                         menuStrip,
                         mainPanel,
                         bitrateBox,
@@ -284,10 +284,10 @@ namespace VideoConverter
             SetToolStripItemName(cancelButton, LookupResource(2370));
             SetToolStripItemSize(cancelButton, new System.Drawing.Size(147, 6));
 
-            SetToolStripItemName(removeButton, LookupResource(2394));
-            SetToolStripItemSize(removeButton, new System.Drawing.Size(150, 22));
-            SetToolStripItemText(removeButton, LookupResource(2420));
-            BindDropDownOpening(removeButton, new System.EventHandler(OnConvertMenuOpening));
+            SetToolStripItemName(convertMenuItem, LookupResource(2394));
+            SetToolStripItemSize(convertMenuItem, new System.Drawing.Size(150, 22));
+            SetToolStripItemText(convertMenuItem, LookupResource(2420));
+            BindDropDownOpening(convertMenuItem, new System.EventHandler(OnConvertMenuOpening));
 
             SetToolStripItemName(menuStrip, LookupResource(2444));
             SetToolStripItemSize(menuStrip, new System.Drawing.Size(150, 22));
@@ -314,36 +314,36 @@ namespace VideoConverter
             SetToolStripItemText(infoLabel, LookupResource(1836));
             BindToolStripItemClick(infoLabel, new System.EventHandler(OnCutSelectedClick));
 
-            SetImageStream(sizeLabel, (System.Windows.Forms.ImageListStreamer)GetResourceObject(resources, LookupResource(2580)));
-            SetImageListTransparentColor(sizeLabel, GetTransparentColor());
-            SetImageKeyName(GetImageListImages(sizeLabel), 0, LookupResource(2620));
-            SetImageKeyName(GetImageListImages(sizeLabel), 1, LookupResource(2638));
-            SetImageKeyName(GetImageListImages(sizeLabel), 2, LookupResource(2658));
-            SetImageKeyName(GetImageListImages(sizeLabel), 3, LookupResource(2676));
-            SetImageKeyName(GetImageListImages(sizeLabel), 4, LookupResource(2694));
-            SetImageKeyName(GetImageListImages(sizeLabel), 5, LookupResource(2712));
-            SetImageKeyName(GetImageListImages(sizeLabel), 6, LookupResource(2732));
-            SetImageKeyName(GetImageListImages(sizeLabel), 7, LookupResource(2750));
-            SetImageKeyName(GetImageListImages(sizeLabel), 8, LookupResource(2768));
-            SetImageKeyName(GetImageListImages(sizeLabel), 9, LookupResource(2786));
-            SetImageKeyName(GetImageListImages(sizeLabel), 10, LookupResource(2804));
-            SetImageKeyName(GetImageListImages(sizeLabel), 11, LookupResource(2822));
-            SetImageKeyName(GetImageListImages(sizeLabel), 12, LookupResource(2840));
-            SetImageKeyName(GetImageListImages(sizeLabel), 13, LookupResource(2858));
-            SetImageKeyName(GetImageListImages(sizeLabel), 14, LookupResource(2876));
-            SetImageKeyName(GetImageListImages(sizeLabel), 15, LookupResource(2896));
-            SetImageKeyName(GetImageListImages(sizeLabel), 16, LookupResource(2914));
-            SetImageKeyName(GetImageListImages(sizeLabel), 17, LookupResource(2934));
-            SetImageKeyName(GetImageListImages(sizeLabel), 18, LookupResource(2952));
-            SetImageKeyName(GetImageListImages(sizeLabel), 19, LookupResource(2970));
-            SetImageKeyName(GetImageListImages(sizeLabel), 20, LookupResource(2988));
-            SetImageKeyName(GetImageListImages(sizeLabel), 21, LookupResource(3006));
-            SetImageKeyName(GetImageListImages(sizeLabel), 22, LookupResource(3022));
-            SetImageKeyName(GetImageListImages(sizeLabel), 23, LookupResource(3044));
-            SetImageKeyName(GetImageListImages(sizeLabel), 24, LookupResource(3060));
-            SetImageKeyName(GetImageListImages(sizeLabel), 25, LookupResource(3078));
-            SetImageKeyName(GetImageListImages(sizeLabel), 26, LookupResource(3096));
-            SetImageKeyName(GetImageListImages(sizeLabel), 27, LookupResource(3116));
+            SetImageStream(fileImages, (System.Windows.Forms.ImageListStreamer)GetResourceObject(resources, LookupResource(2580)));
+            SetImageListTransparentColor(fileImages, GetTransparentColor());
+            SetImageKeyName(GetImageListImages(fileImages), 0, LookupResource(2620));
+            SetImageKeyName(GetImageListImages(fileImages), 1, LookupResource(2638));
+            SetImageKeyName(GetImageListImages(fileImages), 2, LookupResource(2658));
+            SetImageKeyName(GetImageListImages(fileImages), 3, LookupResource(2676));
+            SetImageKeyName(GetImageListImages(fileImages), 4, LookupResource(2694));
+            SetImageKeyName(GetImageListImages(fileImages), 5, LookupResource(2712));
+            SetImageKeyName(GetImageListImages(fileImages), 6, LookupResource(2732));
+            SetImageKeyName(GetImageListImages(fileImages), 7, LookupResource(2750));
+            SetImageKeyName(GetImageListImages(fileImages), 8, LookupResource(2768));
+            SetImageKeyName(GetImageListImages(fileImages), 9, LookupResource(2786));
+            SetImageKeyName(GetImageListImages(fileImages), 10, LookupResource(2804));
+            SetImageKeyName(GetImageListImages(fileImages), 11, LookupResource(2822));
+            SetImageKeyName(GetImageListImages(fileImages), 12, LookupResource(2840));
+            SetImageKeyName(GetImageListImages(fileImages), 13, LookupResource(2858));
+            SetImageKeyName(GetImageListImages(fileImages), 14, LookupResource(2876));
+            SetImageKeyName(GetImageListImages(fileImages), 15, LookupResource(2896));
+            SetImageKeyName(GetImageListImages(fileImages), 16, LookupResource(2914));
+            SetImageKeyName(GetImageListImages(fileImages), 17, LookupResource(2934));
+            SetImageKeyName(GetImageListImages(fileImages), 18, LookupResource(2952));
+            SetImageKeyName(GetImageListImages(fileImages), 19, LookupResource(2970));
+            SetImageKeyName(GetImageListImages(fileImages), 20, LookupResource(2988));
+            SetImageKeyName(GetImageListImages(fileImages), 21, LookupResource(3006));
+            SetImageKeyName(GetImageListImages(fileImages), 22, LookupResource(3022));
+            SetImageKeyName(GetImageListImages(fileImages), 23, LookupResource(3044));
+            SetImageKeyName(GetImageListImages(fileImages), 24, LookupResource(3060));
+            SetImageKeyName(GetImageListImages(fileImages), 25, LookupResource(3078));
+            SetImageKeyName(GetImageListImages(fileImages), 26, LookupResource(3096));
+            SetImageKeyName(GetImageListImages(fileImages), 27, LookupResource(3116));
 
             SetAllowDrop(statusLabel, true);
             SetAnchor(statusLabel, System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
@@ -389,11 +389,11 @@ namespace VideoConverter
                         firstGroup,
                         secondGroup});
             SetHeaderStyle(FileListView, System.Windows.Forms.ColumnHeaderStyle.None);
-            SetLargeImageList(FileListView, sizeLabel);
+            SetLargeImageList(FileListView, fileImages);
             SetLocation(FileListView, new System.Drawing.Point(20, 143));
             SetControlName(FileListView, LookupResource(3212));
             SetSize(FileListView, new System.Drawing.Size(810, 342));
-            SetSmallImageList(FileListView, sizeLabel);
+            SetSmallImageList(FileListView, fileImages);
             SetSorting(FileListView, System.Windows.Forms.SortOrder.Ascending);
             SetTabIndex(FileListView, 12);
             SetTileSize(FileListView, new System.Drawing.Size(250, 50));

@@ -23,7 +23,7 @@ namespace VideoConverter
         private void OnConvertMenuOpening(object sender, EventArgs e)
         {
             // One selected item of each kind is enough to switch the flags. A later audio item
-            // turns PendingFlag off again after a primary item turned it on.
+            // turns videoFormatsMenuItem off again after a primary item turned it on.
             foreach (ListViewItem item in FileListView.SelectedItems)
             {
                 if (item.Tag == null)
@@ -32,12 +32,12 @@ namespace VideoConverter
                 FileInfo file = new FileInfo(item.Tag.ToString());
                 if (ExtensionsPrimary.Contains(file.Extension.ToLower()))
                 {
-                    PendingFlag.Enabled = true;
-                    ReadyFlag.Enabled = true;
+                    videoFormatsMenuItem.Enabled = true;
+                    audioFormatsMenuItem.Enabled = true;
                 }
                 else if (AudioFilter.Contains(file.Extension.ToLower()))
                 {
-                    PendingFlag.Enabled = false;
+                    videoFormatsMenuItem.Enabled = false;
                 }
             }
         }
@@ -192,7 +192,7 @@ namespace VideoConverter
             {
                 foreach (VideoInfo video in (List<VideoInfo>)state.encoder.Tag)
                 {
-                    BoolConstants entry = new BoolConstants();
+                    JoinedFile entry = new JoinedFile();
                     entry.State = state;
                     entry.video = video;
 

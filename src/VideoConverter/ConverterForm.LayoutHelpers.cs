@@ -3,7 +3,7 @@
  * helper casts its object arguments to one concrete Windows Forms, file-system or settings type
  * and then sets one property, makes one call or adds one event subscription. The layout helpers
  * come in pairs (SuspendLayout/ResumeLayout and BeginInit/EndInit) that must enclose the property
- * assignments between them. For each file, a BoolConstants instance carries the VideoInfo and a
+ * assignments between them. For each file, a JoinedFile instance carries the VideoInfo and a
  * shared ConversionState2, which holds the form and a success flag. An ItemProgress instance pairs
  * that context with a progress bar. When UpdateMatchingItemStatus runs, it detaches the bar, finds
  * the first row whose Tag text equals the video's full path, writes a status text into that row's
@@ -757,7 +757,7 @@ namespace VideoConverter
             /// the form and the success flag. It must be assigned before UpdateMatchingItemStatus
             /// runs, or that method throws NullReferenceException.
             /// </summary>
-            public ConverterForm.BoolConstants Context;
+            public ConverterForm.JoinedFile Context;
 
             /// <summary>
             /// EnsureInitialized runs before oj receives the new instance. Both fields stay null
@@ -933,7 +933,7 @@ namespace VideoConverter
             }
         }
 
-        private sealed partial class BoolConstants
+        private sealed partial class JoinedFile
         {
             /// <summary>
             /// The converted file. Its FullName is the key used to find the file's row in the list.
@@ -950,7 +950,7 @@ namespace VideoConverter
             /// null until a caller assigns them.
             /// </summary>
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public BoolConstants()
+            public JoinedFile()
             {
                 EnsureInitialized();
                 pf(this);

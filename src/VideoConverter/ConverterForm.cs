@@ -20,8 +20,8 @@ namespace VideoConverter
         public static readonly String AudioFilter;
         public static readonly String DirectoryFilter;
         private Object outputDirectory;
-        private ToolStripMenuItem PendingFlag;
-        private ToolStripMenuItem ReadyFlag;
+        private ToolStripMenuItem videoFormatsMenuItem;
+        private ToolStripMenuItem audioFormatsMenuItem;
         private List<FFMpeg> encoders;
         private Boolean CancelRequested;
         private Boolean copyAudioStream;
@@ -33,13 +33,13 @@ namespace VideoConverter
         private MetroLabel statusLabel;
         private OpenFileDialog FileDialog;
         private MetroStyleManager styleManager;
-        private Object sizeLabel;
+        private ImageList fileImages;
         private ResultListView FileListView;
         private Object progressBar;
         private ToolStripMenuItem openButton;
         private ToolStripMenuItem convertButton;
         private ToolStripSeparator cancelButton;
-        private ToolStripMenuItem removeButton;
+        private ToolStripMenuItem convertMenuItem;
         private ColumnHeader clearButton;
         private ColumnHeader browseButton;
         private ToolStripMenuItem startTimeBox;
@@ -48,7 +48,7 @@ namespace VideoConverter
         private MetroPanel presetBox;
         private Object audioBox;
         private Object durationLabel;
-        private MetroComboBox outputPathBox;
+        private MetroComboBox formatBox;
         private Button StartButton;
         private Object footerLabel;
         private ToolStripMenuItem frameRateBox;
@@ -85,19 +85,19 @@ namespace VideoConverter
 
             // The "convert to" menu gets one submenu for video formats and one for audio formats;
             // the video formats are also offered in the box beside the Start button.
-            PendingFlag = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(removeButton), LookupResource(1620));
-            ReadyFlag = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(removeButton), LookupResource(1646));
-            foreach (ToolStripMenuItem flag in new ToolStripMenuItem[] { PendingFlag, ReadyFlag })
+            videoFormatsMenuItem = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(convertMenuItem), LookupResource(1620));
+            audioFormatsMenuItem = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(convertMenuItem), LookupResource(1646));
+            foreach (ToolStripMenuItem formatsMenuItem in new ToolStripMenuItem[] { videoFormatsMenuItem, audioFormatsMenuItem })
             {
-                foreach (String part in (String[])SplitText(flag == PendingFlag ? ExtensionsPrimary : AudioFilter, ((String)LookupResource(996)).ToCharArray()))
+                foreach (String part in (String[])SplitText(formatsMenuItem == videoFormatsMenuItem ? ExtensionsPrimary : AudioFilter, ((String)LookupResource(996)).ToCharArray()))
                 {
                     if (part.Length == 0)
                         continue;
 
                     Object name = ToUpperText(RemoveChars(part, 0, 2));
-                    AddMenuItemWithImage(GetDropDownItems(flag), name, ((ImageList)sizeLabel).Images[(String)ToLowerText(name)], new EventHandler(OnFormatMenuClick));
-                    if (flag == PendingFlag)
-                        AddComboItem(GetComboItems(outputPathBox), name);
+                    AddMenuItemWithImage(GetDropDownItems(formatsMenuItem), name, fileImages.Images[(String)ToLowerText(name)], new EventHandler(OnFormatMenuClick));
+                    if (formatsMenuItem == videoFormatsMenuItem)
+                        AddComboItem(GetComboItems(formatBox), name);
                 }
             }
 
@@ -113,7 +113,7 @@ namespace VideoConverter
         }
 
         /// <summary>
-        /// Each new ItemProgress and BoolConstants is handed here; nothing needs it.
+        /// Each new ItemProgress and JoinedFile is handed here; nothing needs it.
         /// </summary>
         internal static void oj(Object instance)
         {
@@ -366,12 +366,12 @@ namespace VideoConverter
             ListViewItem[] items = new ListViewItem[list.Items.Count];
             list.Items.CopyTo(items, 0);
 
-            // A blank or whitespace-only folder name does nothing. The trimmed text is what is
+            // A blank or whitespace-only format does nothing. The trimmed text is what is
             // passed on, so surrounding spaces never reach the path.
-            if (String.IsNullOrEmpty(((Control)outputPathBox).Text.Trim()))
+            if (String.IsNullOrEmpty(formatBox.Text.Trim()))
                 return;
 
-            QueueConversions(items, ((Control)outputPathBox).Text.Trim());
+            QueueConversions(items, formatBox.Text.Trim());
         }
 
         private void OnCutSelectedClick(Object sender, EventArgs e)

@@ -50,7 +50,7 @@ namespace VideoConverter.Tests
             row.Checked = true;
             Assert.True(Ui.Get<Button>(form, "StartButton").Enabled);
 
-            Ui.Get<ComboBox>(form, "outputPathBox").Text = " " + ConverterForm.LookupResource(1052) + " ";
+            Ui.Get<ComboBox>(form, "formatBox").Text = " " + ConverterForm.LookupResource(1052) + " ";
             Ui.Click(form, "OnConvertAllClick");
             Assert.Single(Ui.List(form).Controls.OfType<MetroFramework.Controls.MetroProgressBar>());
             Ui.WaitUntilDone(form);

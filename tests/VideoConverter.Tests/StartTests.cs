@@ -12,9 +12,9 @@ namespace VideoConverter.Tests
             ConverterForm form = Ui.Start();
 
             Assert.True(form.Visible);
-            ToolStripMenuItem convertTo = Ui.Get<ToolStripMenuItem>(form, "removeButton");
-            Assert.Same(Ui.Get<ToolStripMenuItem>(form, "PendingFlag"), convertTo.DropDownItems[0]);
-            Assert.Same(Ui.Get<ToolStripMenuItem>(form, "ReadyFlag"), convertTo.DropDownItems[1]);
+            ToolStripMenuItem convertTo = Ui.Get<ToolStripMenuItem>(form, "convertMenuItem");
+            Assert.Same(Ui.Get<ToolStripMenuItem>(form, "videoFormatsMenuItem"), convertTo.DropDownItems[0]);
+            Assert.Same(Ui.Get<ToolStripMenuItem>(form, "audioFormatsMenuItem"), convertTo.DropDownItems[1]);
             Assert.NotNull(form.StyleManager);
             form.Close();
         }
@@ -23,8 +23,8 @@ namespace VideoConverter.Tests
         public void OpeningConvertToEnablesTheSubmenusByTheSelectedFiles()
         {
             ConverterForm form = Ui.Start();
-            ToolStripMenuItem video = Ui.Get<ToolStripMenuItem>(form, "PendingFlag");
-            ToolStripMenuItem audio = Ui.Get<ToolStripMenuItem>(form, "ReadyFlag");
+            ToolStripMenuItem video = Ui.Get<ToolStripMenuItem>(form, "videoFormatsMenuItem");
+            ToolStripMenuItem audio = Ui.Get<ToolStripMenuItem>(form, "audioFormatsMenuItem");
             video.Enabled = audio.Enabled = false;
             // A file without an extension matches both hidden extension lists; the first list,
             // video, wins.
