@@ -22,22 +22,22 @@ namespace Easy_Convert.Properties
             }
         }
 
-        internal static Bitmap abs()
+        internal static Bitmap CancelAllImage()
         {
             return new Bitmap(16, 16);
         }
 
-        internal static Bitmap abo()
+        internal static Bitmap RemoveCheckedImage()
         {
             return new Bitmap(16, 16);
         }
 
-        internal static Bitmap abq()
+        internal static Bitmap RemoveAllImage()
         {
             return new Bitmap(16, 16);
         }
 
-        internal static Bitmap abn()
+        internal static Bitmap BackgroundImage()
         {
             return new Bitmap(810, 342);
         }

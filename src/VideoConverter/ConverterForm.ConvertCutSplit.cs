@@ -41,7 +41,7 @@ namespace VideoConverter {
                 }
 
                 // Audio sources cannot be converted into a video format.
-                if (((string)AudioFilter).Contains(fileInfo.Extension.ToUpper() + LookupResource(996)) && ((string)ExtensionsPrimary).Contains(o + LookupResource(996)))
+                if (AudioFilter.Contains(fileInfo.Extension.ToUpper() + LookupResource(996)) && ExtensionsPrimary.Contains(o + LookupResource(996)))
                 {
                     continue;
                 }
@@ -131,7 +131,7 @@ namespace VideoConverter {
                 {
                     thread = new Thread(new ThreadStart(job.ConvertToGif));
                 }
-                else if (((string)ExtensionsPrimary).Contains(o + LookupResource(996)))
+                else if (ExtensionsPrimary.Contains(o + LookupResource(996)))
                 {
                     FormatJob formatJob = new FormatJob();
                     formatJob.Context = job;
@@ -151,7 +151,7 @@ namespace VideoConverter {
                     }
                     thread = new Thread(new ThreadStart(formatJob.ConvertVideo));
                 }
-                else if (((string)AudioFilter).Contains(o + LookupResource(996)))
+                else if (AudioFilter.Contains(o + LookupResource(996)))
                 {
                     AudioConverter audioConverter = new AudioConverter();
                     audioConverter.Context = job;

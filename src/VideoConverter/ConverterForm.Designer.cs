@@ -171,7 +171,7 @@ namespace VideoConverter
             SetBackColor(footerLabel, MakeColor(0, 122, 204));
             SetButtonFlatStyle(footerLabel, System.Windows.Forms.FlatStyle.Flat);
             SetForeColor(footerLabel, GetWhiteColor());
-            SetButtonImage(footerLabel, Easy_Convert.Properties.Resources.abs());
+            SetButtonImage(footerLabel, Easy_Convert.Properties.Resources.CancelAllImage());
             SetLocation(footerLabel, new System.Drawing.Point(378, 5));
             SetControlName(footerLabel, LookupResource(1980));
             SetSize(footerLabel, new System.Drawing.Size(120, 27));
@@ -208,7 +208,7 @@ namespace VideoConverter
             SetBackColor(audioBox, MakeColor(0, 122, 204));
             SetButtonFlatStyle(audioBox, System.Windows.Forms.FlatStyle.Flat);
             SetForeColor(audioBox, GetWhiteColor());
-            SetButtonImage(audioBox, Easy_Convert.Properties.Resources.abo());
+            SetButtonImage(audioBox, Easy_Convert.Properties.Resources.RemoveCheckedImage());
             SetLocation(audioBox, new System.Drawing.Point(252, 5));
             SetControlName(audioBox, LookupResource(2080));
             SetSize(audioBox, new System.Drawing.Size(120, 27));
@@ -221,7 +221,7 @@ namespace VideoConverter
             SetBackColor(durationLabel, MakeColor(0, 122, 204));
             SetButtonFlatStyle(durationLabel, System.Windows.Forms.FlatStyle.Flat);
             SetForeColor(durationLabel, GetWhiteColor());
-            SetButtonImage(durationLabel, Easy_Convert.Properties.Resources.abq());
+            SetButtonImage(durationLabel, Easy_Convert.Properties.Resources.RemoveAllImage());
             SetLocation(durationLabel, new System.Drawing.Point(126, 5));
             SetControlName(durationLabel, LookupResource(2124));
             SetSize(durationLabel, new System.Drawing.Size(120, 27));
@@ -413,7 +413,7 @@ namespace VideoConverter
             SetBackColor(cancelButton2, MakeColor(255, 255, 255));
             SetDock(cancelButton2, System.Windows.Forms.DockStyle.Fill);
             SetForeColor(cancelButton2, MakeColor(0, 0, 0));
-            SetPictureImage(cancelButton2, Easy_Convert.Properties.Resources.abn());
+            SetPictureImage(cancelButton2, Easy_Convert.Properties.Resources.BackgroundImage());
             SetLocation(cancelButton2, new System.Drawing.Point(20, 143));
             SetControlName(cancelButton2, LookupResource(3230));
             SetSize(cancelButton2, new System.Drawing.Size(810, 342));
