@@ -169,7 +169,16 @@ namespace VideoConverter
 		/// </summary>
 		private static bool IsListedExtension(string filter, string extension)
 		{
-			return Array.IndexOf((string[])ConverterForm.SplitText(filter, ((string)ConverterForm.LookupResource(996)).ToCharArray()), "*" + extension) >= 0;
+			return Array.IndexOf(ConverterForm.GetFilterEntries(filter), "*" + extension) >= 0;
+		}
+
+		/// <summary>
+		/// The entries of a filter text, "*" and an extension each, split on the separator that
+		/// the text lookup gives id 996; the format menus are built from the same entries.
+		/// </summary>
+		private static string[] GetFilterEntries(string filter)
+		{
+			return (string[])ConverterForm.SplitText(filter, ((string)ConverterForm.LookupResource(996)).ToCharArray());
 		}
 
 		/// <summary>

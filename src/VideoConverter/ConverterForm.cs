@@ -89,7 +89,7 @@ namespace VideoConverter
             audioFormatsMenuItem = (ToolStripMenuItem)AddMenuItem(GetDropDownItems(convertMenuItem), LookupResource(1646));
             foreach (ToolStripMenuItem formatsMenuItem in new ToolStripMenuItem[] { videoFormatsMenuItem, audioFormatsMenuItem })
             {
-                foreach (String part in (String[])SplitText(formatsMenuItem == videoFormatsMenuItem ? ExtensionsPrimary : AudioFilter, ((String)LookupResource(996)).ToCharArray()))
+                foreach (String part in GetFilterEntries(formatsMenuItem == videoFormatsMenuItem ? ExtensionsPrimary : AudioFilter))
                 {
                     if (part.Length == 0)
                         continue;
