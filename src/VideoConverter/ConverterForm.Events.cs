@@ -253,8 +253,13 @@ namespace VideoConverter
 
             // Removal must happen on every path, because OnFormClosing waits for this list to
             // empty.
-            if (encoders.Contains(state.encoder))
-                encoders.Remove(state.encoder);
+            Invoke(new MethodInvoker(delegate
+            {
+                // On the window's thread, as every other use of the list: two jobs that end
+                // together would otherwise change it at once and lose a removal.
+                if (encoders.Contains(state.encoder))
+                    encoders.Remove(state.encoder);
+            }));
 
             state.encoder.Dispose();
         }
