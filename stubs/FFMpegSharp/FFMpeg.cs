@@ -182,12 +182,19 @@ namespace FFMpegSharp.FFMPEG
         /// </summary>
         public void Stop()
         {
-            cancel.Cancel();
+            try
+            {
+                cancel.Cancel();
+            }
+            catch (AggregateException)
+            {
+                // ffmpeg ended a moment earlier, so FFMpegCore's "q" found no input to write to.
+            }
         }
 
         public void Kill()
         {
-            cancel.Cancel();
+            Stop();
         }
 
         public void Dispose()
